@@ -888,7 +888,7 @@ namespace TImeSpan
 				fm = new TIGroupMgrLib.FileManagerClass();
 
 				group = _groupPath;
-				fm.SplitPath(ref group,ref svFilePath);
+				fm.SplitPath(ref group,out svFilePath);
 				fm.AddFiles(group,_pathName, "");
 
 			}

@@ -16,6 +16,10 @@ public class Config
 {
   //--- class data ---//
   public static Config global;
+  /// <summary>
+  /// The settings file kept in TI Connect's user data folder.
+  /// </summary>
+  public const string IniFileName = "TImeSpan.cfg";
 
 
   //--- class constructor ---//
@@ -82,6 +86,7 @@ public class Config
 
   //--- instance data ---//
   bool _autoPersist = false;
+  string _path = null;
 
   int _maxMRU = 6;
   StringList _mru;
@@ -119,6 +124,31 @@ public class Config
     // Fires MRUChanged when list contents change, so adding or removing a file name saves too, not
     // only replacing the whole list through the MRU setter.
     _mru = new StringList( new ChangeNotificationDelegate( MRUChanged ) );
+  }
+
+
+  /// <summary>
+  /// Reads the settings kept at path as Load reads the default file (missing or unreadable: the
+  /// defaults), saves back to that path from then on, and turns auto-persist on after reading.
+  /// </summary>
+  public Config( string path ) : this()
+  {
+    _path = path;
+    try
+    {
+      StreamReader stream = File.OpenText( path );
+      Config loaded = (Config)new XmlSerializer( typeof( Config ) ).Deserialize( stream );
+      stream.Close();
+      foreach( System.Reflection.PropertyInfo p in typeof( Config ).GetProperties() )
+        if( p.CanWrite && p.Name != "AutoPersist" && p.Name != "MRU" )
+          p.SetValue( this, p.GetValue( loaded, null ), null );
+      foreach( string file in loaded.MRU )
+        _mru.Add( file );
+    }
+    catch( Exception )
+    {
+    }
+    _autoPersist = true;
   }
 
 
@@ -394,6 +424,8 @@ public class Config
       // "C:\Tools\TImeSpan.exe" gives "C:\Tools/TImeSpan.cfg"; Load must build the same path.
       string path = Path.GetDirectoryName( Application.ExecutablePath ) + "/" + 
                     Path.GetFileNameWithoutExtension( Application.ExecutablePath ) + ".cfg";
+      if( _path != null )
+        path = _path;
 
       StreamWriter stream = File.CreateText( path );
       XmlSerializer serializer = new XmlSerializer( typeof( Config ) );

@@ -1,0 +1,30 @@
+#!/usr/bin/env bash
+# Builds and starts TImeSpan Creator under Mono, with the stand-in for TI Connect's registry keys:
+#   TIMESPAN_DATA      TI Connect's user data folder (default ~/MyTIData; created if missing)
+#   TIMESPAN_REGISTRY  the registry folder that Mono reads (default ~/.timespan/registry)
+#   TIMESPAN_NO_TICONNECT=1  leaves the TI Connect keys out, as on a machine without TI Connect
+set -e
+root=$(cd "$(dirname "$0")" && pwd)
+dotnet build "$root/src/TImeSpan.csproj" -c Release -v q -nologo >&2
+bin="$root/src/bin/Release/net48"
+data=${TIMESPAN_DATA:-$HOME/MyTIData}
+reg=${TIMESPAN_REGISTRY:-$HOME/.timespan/registry}
+mkdir -p "$data"
+
+# key PATH [NAME VALUE]: a registry key, one folder a key, and its string value.
+key() {
+	mkdir -p "$reg/$1"
+	if [ $# -gt 1 ]; then
+		printf '<values><value name="%s" type="string">%s</value></values>\n' "$2" "$3" > "$reg/$1/values.xml"
+	fi
+}
+rm -rf "$reg"
+if [ "${TIMESPAN_NO_TICONNECT:-}" != 1 ]; then
+	key "ClassesRoot/ti connect"
+	key "LocalMachine/software/calteza/ti connect/default directory/userdatapath" "" "$data"
+	key "LocalMachine/software/calteza/timespan" "Installation Directory" "$bin"
+fi
+mkdir -p "$reg/LocalMachine" "$reg/ClassesRoot"
+
+export MONO_REGISTRY_PATH="$reg" MONO_IOMAP=all LD_LIBRARY_PATH="$bin/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+exec mono "$bin/TImeSpan.exe" "$@"
