@@ -297,6 +297,7 @@ namespace TImeSpan
 			_actions.ShowTextOnToolBar = false;
 			WindowList.AddWindowList(mainMenu,7,"Wi&ndow");
 			_actions.AssignTo(this,mainMenu);
+			Application.Idle += new EventHandler(OnIdle);
 
 			CommandLineArgs = args;
 			// With no arguments, the start-up dialog is shown on first activation.
@@ -1875,12 +1876,12 @@ namespace TImeSpan
 				int i = 0;
 				// Reading stops at the first slot that begins with a zero byte. The inner loop
 				// also caps each argument at 255 characters.
-				while (Marshal.ReadByte(pMapFile, i * 256) != 0)
+				while (Marshal.ReadByte(pMapFile, i * 255) != 0)
 				{
 					StringBuilder sCommand = new StringBuilder();
 					byte e;
 					int j = 0;
-					while((e = Marshal.ReadByte(pMapFile, (i * 256) + j)) != 0 && j < 255)
+					while((e = Marshal.ReadByte(pMapFile, (i * 255) + j)) != 0 && j < 255)
 					{
 						sCommand.Append((char)e);
 						j++;
