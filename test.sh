@@ -5,7 +5,7 @@ root=$(cd "$(dirname "$0")" && pwd)
 dotnet build "$root/tests/Tests.csproj" -c Release -v q -nologo
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe
 bin="$root/tests/bin/Release/net48"
-export MONO_IOMAP=all LD_LIBRARY_PATH="$bin/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export MONO_REGISTRY_PATH=$(mktemp -d) MONO_IOMAP=all LD_LIBRARY_PATH="$bin/native${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 set +e
 xvfb-run -a mono "$runner" "$bin/Tests.dll" -noshadow 2>&1 | tee /tmp/timespan-tests.log
 status=${PIPESTATUS[0]}
