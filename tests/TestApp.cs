@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using TImeSpan;
 using Xunit;
@@ -43,6 +47,36 @@ namespace Tests
 			string path = Path.Combine(Data, name + ".tsd");
 			FileSpan.WriteTimeLineXML(FileTests.SampleTopic(), path);
 			return path;
+		}
+
+		/// <summary>
+		/// Runs action, answering each message box it shows; returns their texts.
+		/// </summary>
+		public static List<string> Answering(DialogResult answer, Action action)
+		{
+			List<string> messages = new List<string>();
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (form.GetType().Name != "MessageBoxForm" || !form.Visible)
+						continue;
+					messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+					form.DialogResult = answer;
+				}
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			return messages;
 		}
 
 		public static void Arguments(FrmMain main, params string[] args)

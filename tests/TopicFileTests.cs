@@ -1,0 +1,118 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TImeSpan;
+using Xunit;
+
+namespace Tests
+{
+	public class TopicFileTests
+	{
+		[Fact]
+		public void SaveAsMovesTheWindowToTheNewFileAndSaveWritesThere()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				string old = TestApp.TopicFile("saveas"), copy = Path.Combine(TestApp.Data, "copy.tsd");
+				ChildWindow child = app.Open_FileName(old);
+				Assert.True(child.SaveAs(copy));
+				Assert.Equal(copy, child.PathName);
+				Assert.Equal(copy, Config.global.MRU[0]);
+
+				child._topic.m_titleName = "Carthage";
+				child._isModified = true;
+				Assert.True(child.Save());
+				Assert.False(child._isModified);
+				Assert.Equal("Carthage", FileSpan.ReadTimeLineXML(copy).m_titleName);
+				Assert.Equal("Rome", FileSpan.ReadTimeLineXML(old).m_titleName);
+			}
+		}
+
+		[Fact]
+		public void FilesReceivedFromTheDeviceAreNewTopics()
+		{
+			using (ChildWindow child = new ChildWindow())
+			{
+				child.PathName = FrmMain.TempDirectoryPath + "TOPIC.8xv";
+				Assert.True(child.IsNewTopic);
+				Assert.True(child._isModified);
+				child.PathName = Path.Combine(TestApp.Data, "other.tsd");
+				Assert.False(Util.IsDeviceEditPath(child.PathName));
+				Assert.False(Util.IsDeviceEditPath(null));
+			}
+		}
+
+		[Fact]
+		public void ImportAddsTimelinesInThisTopicsEraAndRefusesPastTheLimit()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				ChildWindow child = app.Open_FileName(TestApp.TopicFile("importer"));
+				Topic other = FileTests.SampleTopic();
+				other.m_showBCAD = false;
+				other.m_showBCECE = true;
+				CTIEvent bce = FileTests.Event("Punic", 264, true);
+				bce.m_eventDate.BCECE = true;
+				other.InsertEvent((CCategory)other.m_categoryList[1], bce);
+				string otherFile = Path.Combine(TestApp.Data, "bce.tsd");
+				FileSpan.WriteTimeLineXML(other, otherFile);
+
+				Assert.True(child.Import(otherFile));
+				Assert.Equal(4, child._topic.m_categoryList.Count);
+				CTIEvent punic = ((CCategory)child._topic.m_categoryList[3]).m_eventList.Cast<CTIEvent>().First(e => e.m_eventName == "Punic");
+				Assert.False(punic.m_eventDate.ADBC);
+				Assert.True(child._isModified);
+
+				for (int i = 0; i < 8; i++)
+					Assert.True(child.Import(otherFile));
+				Assert.Equal(new[] { Resource.IDS_MAXIMUM_TIMELINES_DURING_IMPORT }, TestApp.Answering(DialogResult.OK, () => Assert.False(child.Import(otherFile))));
+				Assert.Equal(Resource.MAX_TIMELINES, child._topic.m_categoryList.Count);
+
+				string garbage = Path.Combine(TestApp.Data, "garbage.tsd");
+				File.WriteAllText(garbage, "not a topic");
+				Assert.Equal(new[] { Resource.IDS_CANNOT_IMPORT }, TestApp.Answering(DialogResult.OK, () => Assert.False(child.Import(garbage))));
+			}
+		}
+
+		[Fact]
+		public void ExportWritesOnlyTheTickedTimelines()
+		{
+			Topic topic = FileTests.SampleTopic();
+			string file = Path.Combine(TestApp.Data, "export.tsd");
+			using (ExportDlg dlg = new ExportDlg(topic))
+			{
+				dlg._listTimelines.SetItemChecked(1, true);
+				dlg.Export(file);
+			}
+
+			Topic exported = FileSpan.ReadTimeLineXML(file);
+			Assert.Equal(new[] { "Emperors" }, exported.m_categoryList.Cast<CCategory>().Select(c => c.m_categoryName));
+			Assert.Equal("Rome", exported.m_titleName);
+			Assert.Equal(2003, exported.year);
+			Assert.Equal(2, topic.m_categoryList.Count);
+		}
+
+		[Fact]
+		public void MergeAddsOneTimelineOfAllTheirEventsInOrder()
+		{
+			Topic topic = FileTests.SampleTopic();
+			using (MergeDlg dlg = new MergeDlg(topic))
+			{
+				Assert.Equal(1, TestApp.Answering(DialogResult.OK, () => Assert.False(dlg.Merge())).Count);
+
+				dlg._listTimelines.SetItemChecked(0, true);
+				dlg._listTimelines.SetItemChecked(1, true);
+				dlg._timelineName.Text = "All";
+				Assert.True(dlg.Merge());
+				CCategory merged = (CCategory)topic.m_categoryList[2];
+				Assert.Equal("All", merged.m_categoryName);
+				Assert.Equal(new[] { "Founding", "Republic", "Empire", "Hadrian", "Fall" }, merged.m_eventList.Cast<CTIEvent>().Select(e => e.m_eventName));
+				Assert.NotSame(((CCategory)topic.m_categoryList[0]).m_eventList[0], merged.m_eventList[0]);
+
+				while (topic.m_categoryList.Count < Resource.MAX_TIMELINES)
+					topic.m_categoryList.Add(new CCategory());
+				Assert.Equal(new[] { Resource.IDS_MAXIMUM_TIMELINES_DURING_MERGE }, TestApp.Answering(DialogResult.OK, () => Assert.False(dlg.Merge())));
+			}
+		}
+	}
+}
