@@ -11,18 +11,24 @@ data=${TIMESPAN_DATA:-$HOME/MyTIData}
 reg=${TIMESPAN_REGISTRY:-$HOME/.timespan/registry}
 mkdir -p "$data"
 
-# key PATH [NAME VALUE]: a registry key, one folder a key, and its string value.
+# key PATH [NAME VALUE]...: a registry key, one folder a key, and its string values.
 key() {
 	mkdir -p "$reg/$1"
-	if [ $# -gt 1 ]; then
-		printf '<values><value name="%s" type="string">%s</value></values>\n' "$2" "$3" > "$reg/$1/values.xml"
-	fi
+	local dir="$reg/$1"; shift
+	{
+		printf '<values>'
+		while [ $# -gt 1 ]; do
+			printf '<value name="%s" type="string">%s</value>' "$1" "$2"; shift 2
+		done
+		printf '</values>\n'
+	} > "$dir/values.xml"
 }
 rm -rf "$reg"
 if [ "${TIMESPAN_NO_TICONNECT:-}" != 1 ]; then
 	key "ClassesRoot/ti connect"
 	key "LocalMachine/software/calteza/ti connect/default directory/userdatapath" "" "$data"
 	key "LocalMachine/software/calteza/timespan" "Installation Directory" "$bin"
+	key "LocalMachine/software/calteza/ti connect/creators/timespan creator" Kind TImeSpan.Topic Path "$root/timespan.sh"
 fi
 mkdir -p "$reg/LocalMachine" "$reg/ClassesRoot"
 

@@ -848,13 +848,13 @@ namespace TImeSpan
 					return false;
 				}
 
-				String strTemp = "c:\\temp.tsd";
+				String strTemp = Path.GetTempFileName()+".tsd";
 
 				FileSpan.WriteTimeLineXML(_topic, strTemp);
 
 				TIMESERVLib.SpanClass svObj = new TIMESERVLib.SpanClass();
 				Int32 lRes = 0;
-				svObj.ConvertXMLToAppVar(strTemp, _pathName.ToUpper(), _topic.m_titleName);
+				svObj.ConvertXMLToAppVar(strTemp, _pathName, _topic.m_titleName);
 
 				// lRes is set to zero just above and nothing assigns it afterwards, so neither
 				// result branch below can be taken and this path always falls through to marking
@@ -1093,7 +1093,7 @@ namespace TImeSpan
 				strFolderPath+=strVarName + ".8xv";
 
 				TIMESERVLib.SpanClass svObj = new TIMESERVLib.SpanClass();
-				svObj.ConvertXMLToAppVar(filename, strFolderPath.ToUpper(), _topic.m_titleName);
+				svObj.ConvertXMLToAppVar(filename, strFolderPath, _topic.m_titleName);
 
 				TITRANSFERLib.IVar newVar = (TITRANSFERLib.IVar) new TIVARLib.TIVarClass();
 				newVar.SetType(TITRANSFERLib.ti_data_types.DATA_PROGRAM);
