@@ -2,6 +2,10 @@
 # Builds and starts TImeSpan Creator under Mono, with the stand-in for TI Connect's registry keys:
 #   TIMESPAN_DATA      TI Connect's user data folder (default ~/MyTIData; created if missing)
 #   TIMESPAN_REGISTRY  the registry folder that Mono reads (default ~/.timespan/registry)
+#   TIMESPAN_CALC      the folder that stands in for the connected calculator (default
+#                      ~/TICalculator; connected while it exists), TIMESPAN_CALC_PRODUCT its
+#                      product name (default TI-84Plus)
+#   TIMESPAN_CLASS     the folder that stands in for the class network (default ~/TIClass)
 #   TIMESPAN_NO_TICONNECT=1  leaves the TI Connect keys out, as on a machine without TI Connect
 set -e
 root=$(cd "$(dirname "$0")" && pwd)
@@ -29,6 +33,11 @@ if [ "${TIMESPAN_NO_TICONNECT:-}" != 1 ]; then
 	key "LocalMachine/software/calteza/ti connect/default directory/userdatapath" "" "$data"
 	key "LocalMachine/software/calteza/timespan" "Installation Directory" "$bin"
 	key "LocalMachine/software/calteza/ti connect/creators/timespan creator" Kind TImeSpan.Topic Path "$root/timespan.sh"
+	key "LocalMachine/software/calteza/ti connect/device" Folder "${TIMESPAN_CALC:-$HOME/TICalculator}" Product "${TIMESPAN_CALC_PRODUCT:-TI-84Plus}"
+	key "LocalMachine/software/calteza/ti connect/class" Folder "${TIMESPAN_CLASS:-$HOME/TIClass}"
+	for program in DeviceExplorer CharacterMap; do
+		key "LocalMachine/software/calteza/ti connect/programs/${program,,}" Path "$(command -v mono)" Arguments "$bin/TIConnectPrograms.exe $program"
+	done
 fi
 mkdir -p "$reg/LocalMachine" "$reg/ClassesRoot"
 

@@ -1,5 +1,16 @@
 // Stand-in for TI Connect's device link: TIDETECTLib (device detection), TITRANSFERLib (transfer)
-// and TIVARLib (variables).
+// and TIVARLib (variables). The connected calculator is a folder of this machine, named by the
+// registry value HKLM\Software\CalteZa\TI Connect\Device "Folder", with the product name of its
+// value "Product" (default "TI-84Plus"). It is connected while the folder exists. Its variables
+// are the files of its subfolders RAM and Archive, one file a variable, named after it.
+// The transfer object and the link are COM objects, as TI Connect's are: their classes extend
+// TIConnectObject, a COM class that libole32.so (stubs/native/ole32.c) creates by handing the
+// call back to ComStandIn.
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using Microsoft.Win32;
+
 namespace TIDETECTLib
 {
 	public interface ILink
@@ -15,19 +26,25 @@ namespace TIDETECTLib
 
 	public class Spy2Class : ISpy2
 	{
+		/// <summary>
+		/// TI Connect's device picker: here the one calculator, or null, without asking.
+		/// </summary>
 		public void FindDevice(int hwnd, out ILink link)
 		{
-			throw new System.NotImplementedException("issue 6: FindDevice");
+			GetDefaultDevice(out link);
 		}
 
 		public void GetDefaultDevice(out ILink link)
 		{
-			throw new System.NotImplementedException("issue 6: GetDefaultDevice");
+			string folder = TITRANSFERLib.Calculator.Folder;
+			link = folder != null && Directory.Exists(folder) ? new TITRANSFERLib.Calculator() : null;
 		}
 
 		public void LastUsedSettings(out string os, out string hardware, out string product)
 		{
-			throw new System.NotImplementedException("issue 6: LastUsedSettings");
+			os = "folder";
+			hardware = TITRANSFERLib.Calculator.Folder;
+			product = TITRANSFERLib.Calculator.Product;
 		}
 	}
 
@@ -35,7 +52,7 @@ namespace TIDETECTLib
 	{
 		public void ShowCommSettings(out object port, out object cable, out object speed)
 		{
-			throw new System.NotImplementedException("issue 6: ShowCommSettings");
+			port = cable = speed = null;
 		}
 	}
 }
@@ -65,16 +82,129 @@ namespace TITRANSFERLib
 		void CalcToFile(ILink link, IVar[] vars, int count);
 	}
 
-	public class TIDataTransferClass : ITIDataTransfer
+	/// <summary>
+	/// A COM class of TI Connect's: what ComStandIn creates for it through CoCreateInstance.
+	/// </summary>
+	[ComImport, Guid("5B1DA2C4-7E9F-4C1B-9B53-0D2F4A6E8C11")]
+	public class TIConnectObject
 	{
-		public void FileToCalc(ILink link, IVar[] vars, int count)
+	}
+
+	/// <summary>
+	/// The link to the connected calculator.
+	/// </summary>
+	public class Calculator : TIConnectObject, TIDETECTLib.ILink, ILink
+	{
+		public const int ARCHIVE = 0x80;
+
+		static Calculator()
 		{
-			throw new System.NotImplementedException("issue 6: FileToCalc");
+			ComStandIn.Register();
 		}
 
+		private static RegistryKey Device
+		{
+			get { return Registry.LocalMachine.OpenSubKey(@"Software\CalteZa\TI Connect\Device"); }
+		}
+
+		public static string Folder
+		{
+			get { return Device == null ? null : (string)Device.GetValue("Folder"); }
+		}
+
+		public static string Product
+		{
+			get { return Device == null ? "TI-84Plus" : (string)Device.GetValue("Product", "TI-84Plus"); }
+		}
+
+		/// <summary>
+		/// The file of a variable in RAM or Archive: its name and the extension of its file.
+		/// </summary>
+		public static string VariableFile(int memoryType, string name, string extension)
+		{
+			return Path.Combine(Path.Combine(Folder, memoryType == ARCHIVE ? "Archive" : "RAM"), name + extension);
+		}
+	}
+
+	public class TIDataTransferClass : TIConnectObject, ITIDataTransfer
+	{
+		static TIDataTransferClass()
+		{
+			ComStandIn.Register();
+		}
+
+		/// <summary>
+		/// Copies each variable's file into the calculator under the variable's name.
+		/// </summary>
+		public void FileToCalc(ILink link, IVar[] vars, int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				TIVARLib.TIVarClass var = (TIVARLib.TIVarClass)vars[i];
+				string file = var.File.Replace('\\', Path.DirectorySeparatorChar);
+				if (!File.Exists(file))
+					throw new COMException("The file " + var.File + " was not found.", unchecked((int)0x80070002));
+				string target = Calculator.VariableFile(var.MemoryType, var.Name, Path.GetExtension(file));
+				Directory.CreateDirectory(Path.GetDirectoryName(target));
+				File.Copy(file, target, true);
+			}
+		}
+
+		/// <summary>
+		/// Copies each named variable from the calculator into the file its SetFile gave.
+		/// </summary>
 		public void CalcToFile(ILink link, IVar[] vars, int count)
 		{
-			throw new System.NotImplementedException("issue 6: CalcToFile");
+			for (int i = 0; i < count; i++)
+			{
+				TIVARLib.TIVarClass var = (TIVARLib.TIVarClass)vars[i];
+				string found = null;
+				foreach (int memory in new int[] { 0, Calculator.ARCHIVE })
+				{
+					string folder = Path.GetDirectoryName(Calculator.VariableFile(memory, var.Name, ""));
+					if (Directory.Exists(folder))
+						foreach (string file in Directory.GetFiles(folder, var.Name + ".*"))
+							found = file;
+				}
+				if (found == null)
+					throw new COMException("The variable " + var.Name + " is not on the calculator.", unchecked((int)0x80070002));
+				File.Copy(found, var.File.Replace('\\', Path.DirectorySeparatorChar), true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Creates TI Connect's COM objects: libole32.so's CoCreateInstance calls back here for them.
+	/// The object made is a plain managed one seen through its COM interface.
+	/// </summary>
+	public static class ComStandIn
+	{
+		private delegate int Creator(IntPtr clsid, IntPtr iid, out IntPtr ppv);
+		private static Creator _creator;
+
+		[DllImport("ole32.dll")]
+		private static extern void RegisterCreator(Creator creator);
+
+		[ComVisible(true)]
+		public class Instance
+		{
+		}
+
+		public static void Register()
+		{
+			if (_creator != null)
+				return;
+			_creator = Create;
+			RegisterCreator(_creator);
+		}
+
+		private static int Create(IntPtr clsid, IntPtr iid, out IntPtr ppv)
+		{
+			Guid interfaceId = (Guid)Marshal.PtrToStructure(iid, typeof(Guid));
+			IntPtr unknown = Marshal.GetIUnknownForObject(new Instance());
+			int result = Marshal.QueryInterface(unknown, ref interfaceId, out ppv);
+			Marshal.Release(unknown);
+			return result;
 		}
 	}
 }
@@ -98,6 +228,9 @@ namespace TIVARLib
 	{
 	}
 
+	/// <summary>
+	/// A variable to transfer: its name, type, file, and memory (0x80 = Archive, else RAM).
+	/// </summary>
 	public class TIVarClass : TIVar, TITRANSFERLib.IVar
 	{
 		public string Name;

@@ -316,14 +316,26 @@ namespace TI.Utils
 			public string Path;
 		}
 
+		/// <summary>
+		/// The "TIDeviceFiles" drag data of the device explorer, taken here as plain text: one file
+		/// a line, its type, a tab, and its path on the device ("APPVARIABLE\tROME.8xv").
+		/// </summary>
 		public class ClipboardParser
 		{
-			/// <summary>
-			/// Not written yet: the "TIDeviceFiles" drag data comes with issue 6.
-			/// </summary>
 			public static ICollection ParseTIDeviceFiles(string data)
 			{
-				throw new NotImplementedException("issue 6: TIDeviceFiles drag data");
+				ArrayList files = new ArrayList();
+				foreach (string line in data.Split(new char[] { '\r', '\n', '\0' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					string[] fields = line.Split('\t');
+					if (fields.Length < 2)
+						continue;
+					ClipboardFile file = new ClipboardFile();
+					file.Type = fields[0].Trim();
+					file.Path = fields[1].Trim();
+					files.Add(file);
+				}
+				return files;
 			}
 		}
 	}

@@ -19,11 +19,13 @@ namespace Tests
 	public static class TestApp
 	{
 		public static readonly string Data = NewFolder();
+		public static readonly string Calculator = NewFolder();
 
 		static TestApp()
 		{
 			Registry.LocalMachine.CreateSubKey(@"Software\CalteZa\TI Connect\Default Directory\UserDatapath").SetValue("", Data);
 			Registry.LocalMachine.CreateSubKey(@"Software\CalteZa\TImeSpan").SetValue("Installation Directory", Data);
+			Registry.LocalMachine.CreateSubKey(@"Software\CalteZa\TI Connect\Device").SetValue("Folder", Calculator);
 			Config.global.AutoPersist = false;
 			Config.global.DataPath = Data;
 		}
