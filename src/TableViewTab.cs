@@ -1200,7 +1200,14 @@ _parentForm.SpellCheckEvent();
 
 public void UpdateScrollPos() {
 
+// Brings the current event's row, the one UpdateData selected, into view.
+if(this._tableList.SelectedItems.Count > 0) 
 
+{
+
+this._tableList.SelectedItems[0].EnsureVisible();
+
+}
 
 }
 
