@@ -34,7 +34,7 @@ namespace TImeSpan
 			this.BackColor = System.Drawing.SystemColors.Info;
 			this.ClientSize = new System.Drawing.Size(188, 12);
 			this.ControlBox = false;
-			this.Font = new System.Drawing.Font("Microsoft Sans Serif", 7F);
+			this.Font = new System.Drawing.Font("Microsoft Sans Serif", 6F);
 			this.ForeColor = System.Drawing.SystemColors.InfoText;
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "FrmToolTip";
