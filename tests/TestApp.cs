@@ -52,21 +52,52 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Runs action, answering each message box it shows; returns their texts.
+		/// Runs action, answering each message box it shows; returns their texts. Each other
+		/// dialog it shows, in turn, is handed to the next of dialogs, which fills it and closes it.
 		/// </summary>
-		public static List<string> Answering(DialogResult answer, Action action)
+		public static List<string> Answering(DialogResult answer, Action action, params Action<Form>[] dialogs)
 		{
 			List<string> messages = new List<string>();
+			int next = 0;
+			bool busy = false;
+			Exception failure = null;
 			Timer timer = new Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
 				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 				{
-					if (form.GetType().Name != "MessageBoxForm" || !form.Visible)
+					if (!form.Visible || !form.Modal)
 						continue;
-					messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
-					form.DialogResult = answer;
+					if (form.GetType().Name == "MessageBoxForm")
+					{
+						messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+						form.DialogResult = answer;
+						return;
+					}
+				}
+				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+				{
+					if (busy || !form.Visible || !form.Modal || next >= dialogs.Length)
+						continue;
+					// The dialog is answered from the message loop, so that a message box it shows
+					// is answered by a later tick.
+					busy = true;
+					Action<Form> dialog = dialogs[next++];
+					form.BeginInvoke((MethodInvoker)delegate
+					{
+						try
+						{
+							dialog(form);
+						}
+						catch (Exception e)
+						{
+							failure = e;
+							form.DialogResult = DialogResult.Cancel;
+						}
+						busy = false;
+					});
+					return;
 				}
 			};
 			timer.Start();
@@ -78,7 +109,22 @@ namespace Tests
 			{
 				timer.Dispose();
 			}
+			if (failure != null)
+				throw new Exception("A dialog failed", failure);
 			return messages;
+		}
+
+		/// <summary>
+		/// Clicks the dialog's button of that field name.
+		/// </summary>
+		public static void Click(Form dialog, string button)
+		{
+			((Button)dialog.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+		}
+
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 		}
 
 		public static void Arguments(FrmMain main, params string[] args)
