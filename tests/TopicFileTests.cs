@@ -114,5 +114,98 @@ namespace Tests
 				Assert.Equal(new[] { Resource.IDS_MAXIMUM_TIMELINES_DURING_MERGE }, TestApp.Answering(DialogResult.OK, () => Assert.False(dlg.Merge())));
 			}
 		}
+
+		[Fact]
+		public void NewTopicStartsFromThePropertiesDialogWhenItsDateIsValid()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				var messages = TestApp.Answering(DialogResult.OK, () => TestApp.Arguments(app, "/NEW"), dlg =>
+				{
+					TopicProperties properties = (TopicProperties)dlg;
+					properties._topicName.Text = "Carthage";
+					properties._day.Text = "32";
+					TestApp.Click(dlg, "_okButton");
+				}, dlg =>
+				{
+					((TopicProperties)dlg)._day.Text = "14";
+					TestApp.Click(dlg, "_okButton");
+				});
+				Assert.Single(messages);
+				ChildWindow child = (ChildWindow)app.MdiChildren.Single();
+				Assert.Equal("Carthage", child.Text);
+				Assert.Equal(14, child._topic.day);
+				Assert.Equal("Untitled", child.CurCategory.m_categoryName);
+				Assert.Single(child.CurCategory.m_eventList);
+				Assert.True(child.IsNewTopic);
+			}
+		}
+
+		[Fact]
+		public void CloseAllAsksEachModifiedTopicUntilNoToAll()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				app.Show();
+				string a = TestApp.TopicFile("closeA"), b = TestApp.TopicFile("closeB"), c = TestApp.TopicFile("closeC");
+				foreach (string file in new[] { a, b, c })
+				{
+					ChildWindow child = app.Open_FileName(file);
+					child._topic.m_titleName = "Changed";
+					child._isModified = true;
+				}
+				System.Reflection.MethodInfo closeAll = typeof(FrmMain).GetMethod("CloseAllOfIt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				TestApp.Answering(DialogResult.OK, () => Assert.False((bool)closeAll.Invoke(app, null)), dlg => TestApp.Click(dlg, "_cancelButton"));
+				Assert.Equal(3, app.MdiChildren.Length);
+
+				TestApp.Answering(DialogResult.OK, () => Assert.True((bool)closeAll.Invoke(app, null)),
+					dlg => TestApp.Click(dlg, "_yesButton"), dlg => TestApp.Click(dlg, "_noToAllButton"));
+				Assert.Empty(app.MdiChildren);
+				Assert.Equal("Changed", FileSpan.ReadTimeLineXML(a).m_titleName);
+				Assert.Equal("Rome", FileSpan.ReadTimeLineXML(b).m_titleName);
+				Assert.Equal("Rome", FileSpan.ReadTimeLineXML(c).m_titleName);
+			}
+		}
+
+		[Fact]
+		public void DroppedTopicFilesOpen()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				string file = TestApp.TopicFile("drop");
+				DragEventArgs drag = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { file }), 0, 10, 10, DragDropEffects.Copy, DragDropEffects.None);
+				typeof(FrmMain).GetMethod("OnDragDrop", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(app, new object[] { drag });
+				Assert.Equal(file, ((ChildWindow)app.MdiChildren.Single()).PathName);
+			}
+		}
+
+		[Fact]
+		public void ChangedAppVarIsReadAgainUnlessTheWindowHasChanges()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				app.Show();
+				string xml = TestApp.TopicFile("watched"), appVar = Path.Combine(TestApp.Data, "WATCHED.8xv");
+				new TIMESERVLib.SpanClass().ConvertXMLToAppVar(xml, appVar, "Rome");
+				ChildWindow child = app.Open_FileName(appVar);
+				Topic changed = FileTests.SampleTopic();
+				changed.m_titleName = "Carthage";
+				FileSpan.WriteTimeLineXML(changed, xml);
+				child.UnLockFile();
+				new TIMESERVLib.SpanClass().ConvertXMLToAppVar(xml, appVar, "Carthage");
+
+				ChildWindow.OnChanged(null, new FileSystemEventArgs(WatcherChangeTypes.Changed, TestApp.Data, "WATCHED.8xv"));
+				Application.DoEvents();
+				Assert.Equal("Carthage", child._topic.m_titleName);
+				Assert.Equal("Carthage", child.Text);
+
+				child._topic.m_titleName = "Mine";
+				child._isModified = true;
+				ChildWindow.OnChanged(null, new FileSystemEventArgs(WatcherChangeTypes.Changed, TestApp.Data, "WATCHED.8xv"));
+				Application.DoEvents();
+				Assert.Equal("Mine", child._topic.m_titleName);
+				child._isModified = false;
+			}
+		}
 	}
 }
