@@ -119,12 +119,17 @@ namespace Tests
 		/// </summary>
 		public static void Click(Form dialog, string button)
 		{
-			((Button)dialog.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+			Field<Button>(dialog, button).PerformClick();
 		}
 
 		public static T Field<T>(object owner, string name)
 		{
-			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+			for (Type type = owner.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+				if (field != null)
+					return (T)field.GetValue(owner);
+			}
 		}
 
 		public static void Arguments(FrmMain main, params string[] args)
