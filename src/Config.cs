@@ -422,6 +422,7 @@ public class Config
     {
       // The file sits beside the executable with its extension swapped for ".cfg", e.g.
       // "C:\Tools\TImeSpan.exe" gives "C:\Tools/TImeSpan.cfg"; Load must build the same path.
+      // An instance built by Config( path ) saves to that path instead.
       string path = Path.GetDirectoryName( Application.ExecutablePath ) + "/" + 
                     Path.GetFileNameWithoutExtension( Application.ExecutablePath ) + ".cfg";
       if( _path != null )
