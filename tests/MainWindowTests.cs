@@ -46,13 +46,29 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SettingsAreKeptInTheDataFolder()
+		public void OptionsShowTheSettingsAndOkStoresThem()
 		{
 			using (FrmMain app = TestApp.Start())
 			{
 				Config.global.AuthorName = "Livy";
-				Config again = new Config(TestApp.Data + "\\" + Config.IniFileName);
-				Assert.Equal("Livy", again.AuthorName);
+				Config.global.MemoryMode = "FLASH";
+				System.Reflection.MethodInfo options = typeof(FrmMain).GetMethod("_acOptions_Execute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				TestApp.Answering(System.Windows.Forms.DialogResult.OK, () => options.Invoke(app, new object[] { null, null }), dlg =>
+				{
+					OptionsDlg optionsDlg = (OptionsDlg)dlg;
+					Assert.Equal("Livy", optionsDlg._authorName.Text);
+					Assert.True(optionsDlg._radioFlash.Checked);
+					optionsDlg._authorName.Text = "Polybius";
+					optionsDlg._radioRAM.Checked = true;
+					optionsDlg._DDMMYYYYRadio.Checked = true;
+					TestApp.Click(dlg, "_okButton");
+				});
+				Assert.Equal("Polybius", Config.global.AuthorName);
+				Assert.Equal("RAM", Config.global.MemoryMode);
+				Assert.Equal("DDMMYYYY", Config.global.DateFormat);
+				Assert.Equal("Polybius", new Config(TestApp.Data + "\\" + Config.IniFileName).AuthorName);
+				Config.global.MemoryMode = "FLASH";
+				Config.global.DateFormat = "MMDDYYYY";
 			}
 		}
 	}
