@@ -22,23 +22,33 @@ namespace TImeSpan
 		public bool SaveAs()
 		{
 			SaveFileDialog sfd = new SaveFileDialog();
-			sfd.Filter = TOPIC_FILTER;
 			sfd.OverwritePrompt = false;
-			sfd.InitialDirectory = ((FrmMain) this.MdiParent).TempDataPath;
 			sfd.FileName = Path.GetFileName(_pathName.Replace('\\', Path.DirectorySeparatorChar));
 			if (_pathName.ToLower().EndsWith(".8xv"))
 				sfd.FilterIndex = 2;
+			string fileName = AskFile(sfd, _sfd_FileOk);
+			return fileName != null && SaveAs(fileName);
+		}
+
+		private delegate void FileOkCheck(out int intResult, ref string strFileName, out string strUpdatedFileName);
+
+		/// <summary>
+		/// Shows the topic file dialog in the data folder, with check run when the user presses OK
+		/// (its intResult 0 keeps the dialog open). The name check gave, or null when cancelled.
+		/// </summary>
+		private string AskFile(FileDialog dialog, FileOkCheck check)
+		{
+			dialog.Filter = TOPIC_FILTER;
+			dialog.InitialDirectory = ((FrmMain) this.MdiParent).TempDataPath;
 			string strUpdatedFileName = null;
-			sfd.FileOk += delegate(object sender, CancelEventArgs e)
+			dialog.FileOk += delegate(object sender, CancelEventArgs e)
 			{
 				int intResult;
-				string strFileName = sfd.FileName;
-				_sfd_FileOk(out intResult, ref strFileName, out strUpdatedFileName);
+				string strFileName = dialog.FileName;
+				check(out intResult, ref strFileName, out strUpdatedFileName);
 				e.Cancel = intResult == 0;
 			};
-			if (sfd.ShowDialog(this) != DialogResult.OK)
-				return false;
-			return SaveAs(strUpdatedFileName);
+			return dialog.ShowDialog(this) == DialogResult.OK ? strUpdatedFileName : null;
 		}
 
 		/// <summary>
@@ -73,19 +83,9 @@ namespace TImeSpan
 		/// </summary>
 		public void Import()
 		{
-			OpenFileDialog ofd = new OpenFileDialog();
-			ofd.Filter = TOPIC_FILTER;
-			ofd.InitialDirectory = ((FrmMain) this.MdiParent).TempDataPath;
-			string strUpdatedFileName = null;
-			ofd.FileOk += delegate(object sender, CancelEventArgs e)
-			{
-				int intResult;
-				string strFileName = ofd.FileName;
-				_sfd_FileOkImport(out intResult, ref strFileName, out strUpdatedFileName);
-				e.Cancel = intResult == 0;
-			};
-			if (ofd.ShowDialog(this) == DialogResult.OK)
-				Import(strUpdatedFileName);
+			string fileName = AskFile(new OpenFileDialog(), _sfd_FileOkImport);
+			if (fileName != null)
+				Import(fileName);
 		}
 
 		/// <summary>
