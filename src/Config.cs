@@ -161,7 +161,7 @@ public class Config
 
   /// <summary>
   /// Kept out of the XML so a loaded Config never turns saving on by itself; only the static
-  /// constructor sets it for the global instance.
+  /// constructor sets it for the global instance, and Config( string path ) for the one it reads.
   /// </summary>
   [XmlIgnore]
   public bool AutoPersist

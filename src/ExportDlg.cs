@@ -14,7 +14,7 @@ namespace TImeSpan
 	{
 		public ChildWindow _parentForm;
 		private Topic _topic;
-		public System.Windows.Forms.CheckedListBox _listTimelines;
+		private System.Windows.Forms.CheckedListBox _listTimelines;
 		private System.Windows.Forms.Label _label;
 		private System.Windows.Forms.Button _okButton;
 		private System.Windows.Forms.Button _cancelButton;
@@ -103,7 +103,7 @@ namespace TImeSpan
 		/// <summary>
 		/// Writes a new topic holding copies of the ticked timelines to fileName (.tsd or .8xv).
 		/// </summary>
-		public void Export(string fileName)
+		private void Export(string fileName)
 		{
 			Topic topic = _topic.Copy();
 			topic.month = _topic.month;

@@ -13,8 +13,8 @@ namespace TImeSpan
 	{
 		public ChildWindow _parentForm;
 		private Topic _topic;
-		public System.Windows.Forms.CheckedListBox _listTimelines;
-		public System.Windows.Forms.TextBox _timelineName;
+		private System.Windows.Forms.CheckedListBox _listTimelines;
+		private System.Windows.Forms.TextBox _timelineName;
 		private System.Windows.Forms.Label _labelTimelines;
 		private System.Windows.Forms.Label _labelName;
 		private System.Windows.Forms.Button _mergeButton;
@@ -110,7 +110,7 @@ namespace TImeSpan
 		/// Adds the merged timeline of the ticked ones, its events in date order through
 		/// InsertEvent, at most MAX_EVENTS of them. False when nothing was merged.
 		/// </summary>
-		public bool Merge()
+		private bool Merge()
 		{
 			if (_topic.m_categoryList.Count >= Resource.MAX_TIMELINES)
 			{

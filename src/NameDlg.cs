@@ -6,12 +6,12 @@ using System.Windows.Forms;
 namespace TImeSpan
 {
 	/// <summary>
-	/// A name box with OK and Cancel: the layout of NewTimelineDlg and NewEventNameDlg.
+	/// A name box with OK and Cancel: the layout of NewTimelineDlg, NewEventNameDlg and AppVarName.
 	/// </summary>
 	public class NameDlg : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label _label;
-		private System.Windows.Forms.TextBox _name;
+		protected System.Windows.Forms.TextBox _name;
 		private System.Windows.Forms.Button _okButton;
 		private System.Windows.Forms.Button _cancelButton;
 

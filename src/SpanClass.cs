@@ -71,7 +71,7 @@ namespace TIMESERVLib
 		/// <summary>
 		/// The content of the first variable of an app variable file; throws for any other file.
 		/// </summary>
-		public static byte[] ReadAppVar(string appVarPath)
+		private static byte[] ReadAppVar(string appVarPath)
 		{
 			byte[] file = File.ReadAllBytes(appVarPath);
 			for (int i = 0; i < FILE_SIGNATURE.Length; i++)
@@ -106,7 +106,7 @@ namespace TIMESERVLib
 			return bytes;
 		}
 
-		private static string String(BinaryReader r, int length)
+		private static string ReadText(BinaryReader r, int length)
 		{
 			char[] chars = new char[length];
 			for (int i = 0; i < length; i++)
@@ -114,7 +114,7 @@ namespace TIMESERVLib
 			return FileSpan.ConvertFromTIASCII(new string(chars));
 		}
 
-		public static byte[] Encode(Topic topic)
+		private static byte[] Encode(Topic topic)
 		{
 			byte[] title = Text(topic.m_titleName, 0), version = Text(topic.m_versionMajor, 0), author = Text(topic.m_author, 0);
 			MemoryStream stream = new MemoryStream();
@@ -202,14 +202,14 @@ namespace TIMESERVLib
 			int[] categorySizes = new int[count];
 			for (int c = 0; c < count; c++)
 				categorySizes[c] = r.ReadUInt16();
-			topic.m_titleName = String(r, titleLength);
-			topic.m_versionMajor = String(r, versionLength);
-			topic.m_author = String(r, authorLength);
+			topic.m_titleName = ReadText(r, titleLength);
+			topic.m_versionMajor = ReadText(r, versionLength);
+			topic.m_author = ReadText(r, authorLength);
 			for (int c = 0; c < count; c++)
 			{
 				CCategory category = new CCategory();
 				int nameLength = r.ReadUInt16();
-				category.m_categoryName = String(r, nameLength);
+				category.m_categoryName = ReadText(r, nameLength);
 				r.ReadByte();
 				topic.m_categoryList.Add(category);
 				// The event count is not stored: the size table ends when its sizes, with their
@@ -222,7 +222,7 @@ namespace TIMESERVLib
 				{
 					CTIEvent tiEvent = new CTIEvent();
 					nameLength = r.ReadUInt16();
-					tiEvent.m_eventName = String(r, nameLength);
+					tiEvent.m_eventName = ReadText(r, nameLength);
 					bool[] bits = Bits(r.ReadByte(), 8);
 					tiEvent.m_bApprox = bits[0];
 					tiEvent.m_bPlural = bits[1];
@@ -251,7 +251,7 @@ namespace TIMESERVLib
 						date.hour = r.ReadByte();
 						date.minute = r.ReadByte();
 					}
-					tiEvent.m_eventDescription = String(r, sizes[e] - 2 - nameLength - 7);
+					tiEvent.m_eventDescription = ReadText(r, sizes[e] - 2 - nameLength - 7);
 					category.m_eventList.Add(tiEvent);
 				}
 			}

@@ -1,9 +1,9 @@
 // Stand-in for SPELLEXWRAPPERLib, the third-party spell-check engine (a COM wrapper) that cannot be
-// had here. The engine is licensed by the key given to SetKey; this stand-in holds no key and
-// accepts none, so OpenSession opens no session for the caller. CheckString and CheckBlockDlg then
-// answer SSCE_BAD_SESSION_ID_ERR (-2), the engine's code for a call made without an open session,
-// which is what an unlicensed caller has. No dictionary, word list or dialog is written: no check
-// is ever reached. The lexicon and help paths are kept and read back.
+// had here. The engine is licensed by the key given to SetKey; this stand-in accepts no key, so
+// OpenSession opens no session. CheckString and CheckBlockDlg always answer SSCE_BAD_SESSION_ID_ERR
+// (-2), the engine's code for a call made without an open session, which is what an unlicensed
+// caller has. No dictionary, word list or dialog is written. The lexicon and help paths are kept
+// and read back.
 namespace SPELLEXWRAPPERLib
 {
 	public interface Spellex
@@ -29,8 +29,6 @@ namespace SPELLEXWRAPPERLib
 		private string _userLexPath = "";
 		private string _userLexFiles = "";
 		private string _helpFile = "";
-		private bool _licensed;
-		private bool _sessionOpen;
 
 		public void Initialize(int hwnd)
 		{
@@ -41,7 +39,6 @@ namespace SPELLEXWRAPPERLib
 		/// </summary>
 		public void SetKey(int key)
 		{
-			_licensed = false;
 		}
 
 		public string GetMainLexPath() { return _mainLexPath; }
@@ -53,21 +50,16 @@ namespace SPELLEXWRAPPERLib
 
 		public void OpenSession()
 		{
-			_sessionOpen = _licensed;
 		}
 
 		public int CheckString(string text, ref int index, ref string spellBuffer, ref string replaceBuffer)
 		{
-			if (!_sessionOpen)
-				return SSCE_BAD_SESSION_ID_ERR;
-			return 0;
+			return SSCE_BAD_SESSION_ID_ERR;
 		}
 
 		public int CheckBlockDlg(int hwnd, ref string text, int textLength, int bufferSize, short showContext)
 		{
-			if (!_sessionOpen)
-				return SSCE_BAD_SESSION_ID_ERR;
-			return 0;
+			return SSCE_BAD_SESSION_ID_ERR;
 		}
 	}
 }

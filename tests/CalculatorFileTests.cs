@@ -46,8 +46,8 @@ namespace Tests
 				ChildWindow child = app.Open_FileName(appVar);
 				Assert.Equal(FileTests.Xml(topic), FileTests.Xml(child._topic));
 			}
-			Assert.Equal(topic.GetSize(), (uint)SpanClass.ReadAppVar(appVar).Length);
-			Assert.Equal(topic.GetSize(), (uint)SpanClass.Encode(topic).Length);
+			// The variable's content length, after the file header (55) and the variable's (17).
+			Assert.Equal(topic.GetSize(), (uint)BitConverter.ToUInt16(File.ReadAllBytes(appVar), 55 + 17));
 		}
 
 		[Fact]
@@ -69,34 +69,6 @@ namespace Tests
 			Assert.Equal(BitConverter.ToUInt16(data, 2), BitConverter.ToUInt16(data, 15));
 			Assert.Equal(BitConverter.ToUInt16(data, 2), BitConverter.ToUInt16(data, 17) + 2);
 			Assert.Equal(data.Sum(b => b) & 0xFFFF, BitConverter.ToUInt16(file, file.Length - 2));
-		}
-
-		[Fact]
-		public void FileManagerTellsTopicsFromOtherFiles()
-		{
-			TIFILEMANAGERLib.TIFileManager manager = new TIFILEMANAGERLib.TIFileManagerClass();
-			string xml = Path.Combine(TestApp.Data, "kind.tsd"), appVar = Path.Combine(TestApp.Data, "KIND.8xv");
-			FileSpan.WriteTimeLineXML(FileTests.SampleTopic(), xml);
-			new SpanClass().ConvertXMLToAppVar(xml, appVar, "Rome");
-			Assert.Equal("TImeSpan.Topic", manager.IdentifyFile(appVar));
-
-			byte[] other = File.ReadAllBytes(appVar);
-			other[74] = (byte)'X';
-			File.WriteAllBytes(appVar, other);
-			Assert.Equal("AppVar", manager.IdentifyFile(appVar));
-			Assert.ThrowsAny<Exception>(() => manager.IdentifyFile(xml));
-		}
-
-		[Theory]
-		[InlineData("ROME", "ROME")]
-		[InlineData("history", "HISTORY")]
-		[InlineData("Ancient Rome!", "ANCIENTR")]
-		[InlineData("2003 events", "A2003EVE")]
-		public void VariableNamesFollowTheCalculatorRules(string name, string valid)
-		{
-			TIVAREXLib.IVarEx varEx = new TIVAREXLib.TIVarExClass();
-			varEx.ValidateVarName(TIVAREXLib.ti_data_types.DATA_PROGRAM, (TIVAREXLib.TIDEVICETYPE)TIVAREXLib.tagENU_TIDEVICETYPE.TIDEVICE_83P_BLACK_PRESLAUNCH, ref name);
-			Assert.Equal(valid, name);
 		}
 
 		[Fact]

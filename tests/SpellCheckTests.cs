@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Forms;
 using TImeSpan;
 using Xunit;
@@ -18,7 +17,8 @@ namespace Tests
 				child._isModified = false;
 
 				var messages = TestApp.Answering(DialogResult.Yes, () => child.SpellCheckTopic());
-				Assert.Equal(Resource.IDS_DONE_SPELLCHECKING, messages.Last());
+				// The engine refuses each text, so each timeline ends in the prompt for the next.
+				Assert.Equal(new[] { Resource.IDS_NEXTTIMELINE, Resource.IDS_DONE_SPELLCHECKING }, messages);
 				Assert.Equal(before, FileTests.Xml(child._topic));
 				Assert.False(child._isModified);
 			}

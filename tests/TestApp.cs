@@ -59,7 +59,7 @@ namespace Tests
 		{
 			List<string> messages = new List<string>();
 			int next = 0;
-			bool busy = false;
+			List<Form> answering = new List<Form>();
 			Exception failure = null;
 			Timer timer = new Timer();
 			timer.Interval = 50;
@@ -78,11 +78,11 @@ namespace Tests
 				}
 				foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
 				{
-					if (busy || !form.Visible || !form.Modal || next >= dialogs.Length)
+					if (answering.Contains(form) || !form.Visible || !form.Modal || next >= dialogs.Length)
 						continue;
-					// The dialog is answered from the message loop, so that a message box it shows
-					// is answered by a later tick.
-					busy = true;
+					// The dialog is answered from the message loop, so that a message box or a
+					// dialog it shows is answered by a later tick.
+					answering.Add(form);
 					Action<Form> dialog = dialogs[next++];
 					form.BeginInvoke((MethodInvoker)delegate
 					{
@@ -95,7 +95,7 @@ namespace Tests
 							failure = e;
 							form.DialogResult = DialogResult.Cancel;
 						}
-						busy = false;
+						answering.Remove(form);
 					});
 					return;
 				}
@@ -120,6 +120,16 @@ namespace Tests
 		public static void Click(Form dialog, string button)
 		{
 			Field<Button>(dialog, button).PerformClick();
+		}
+
+		/// <summary>
+		/// Types path into Mono's file dialog and presses its Open or Save button.
+		/// </summary>
+		public static void ChooseFile(Form dialog, string path)
+		{
+			FileDialog owner = Field<FileDialog>(dialog, "owner");
+			Field<ComboBox>(owner, "fileNameComboBox").Text = path;
+			Field<Button>(owner, "openSaveButton").PerformClick();
 		}
 
 		public static T Field<T>(object owner, string name)

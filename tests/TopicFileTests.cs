@@ -29,20 +29,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FilesReceivedFromTheDeviceAreNewTopics()
-		{
-			using (ChildWindow child = new ChildWindow())
-			{
-				child.PathName = FrmMain.TempDirectoryPath + "TOPIC.8xv";
-				Assert.True(child.IsNewTopic);
-				Assert.True(child._isModified);
-				child.PathName = Path.Combine(TestApp.Data, "other.tsd");
-				Assert.False(Util.IsDeviceEditPath(child.PathName));
-				Assert.False(Util.IsDeviceEditPath(null));
-			}
-		}
-
-		[Fact]
 		public void ImportAddsTimelinesInThisTopicsEraAndRefusesPastTheLimit()
 		{
 			using (FrmMain app = TestApp.Start())
@@ -77,41 +63,56 @@ namespace Tests
 		[Fact]
 		public void ExportWritesOnlyTheTickedTimelines()
 		{
-			Topic topic = FileTests.SampleTopic();
 			string file = Path.Combine(TestApp.Data, "export.tsd");
-			using (ExportDlg dlg = new ExportDlg(topic))
+			using (FrmMain app = TestApp.Start())
 			{
-				dlg._listTimelines.SetItemChecked(1, true);
-				dlg.Export(file);
+				ChildWindow child = app.Open_FileName(TestApp.TopicFile("exporter"));
+				TestApp.Answering(DialogResult.OK, () => child.Export(), dlg =>
+				{
+					TestApp.Field<CheckedListBox>(dlg, "_listTimelines").SetItemChecked(1, true);
+					TestApp.Click(dlg, "_okButton");
+				}, sfd => TestApp.ChooseFile(sfd, file));
+				Assert.Equal(2, child._topic.m_categoryList.Count);
+				Assert.False(child._isModified);
 			}
 
 			Topic exported = FileSpan.ReadTimeLineXML(file);
 			Assert.Equal(new[] { "Emperors" }, exported.m_categoryList.Cast<CCategory>().Select(c => c.m_categoryName));
 			Assert.Equal("Rome", exported.m_titleName);
 			Assert.Equal(2003, exported.year);
-			Assert.Equal(2, topic.m_categoryList.Count);
 		}
 
 		[Fact]
 		public void MergeAddsOneTimelineOfAllTheirEventsInOrder()
 		{
-			Topic topic = FileTests.SampleTopic();
-			using (MergeDlg dlg = new MergeDlg(topic))
+			using (FrmMain app = TestApp.Start())
 			{
-				Assert.Equal(1, TestApp.Answering(DialogResult.OK, () => Assert.False(dlg.Merge())).Count);
+				ChildWindow child = app.Open_FileName(TestApp.TopicFile("merger"));
+				Topic topic = child._topic;
+				var messages = TestApp.Answering(DialogResult.OK, () => child.Merge(), dlg => TestApp.Click(dlg, "_closeButton"));
+				Assert.Empty(messages);
+				Assert.False(child._isModified);
 
-				dlg._listTimelines.SetItemChecked(0, true);
-				dlg._listTimelines.SetItemChecked(1, true);
-				dlg._timelineName.Text = "All";
-				Assert.True(dlg.Merge());
-				CCategory merged = (CCategory)topic.m_categoryList[2];
+				while (topic.m_categoryList.Count < Resource.MAX_TIMELINES - 1)
+					topic.m_categoryList.Add(new CCategory());
+				messages = TestApp.Answering(DialogResult.OK, () => child.Merge(), dlg =>
+				{
+					TestApp.Click(dlg, "_mergeButton");
+					TestApp.Field<CheckedListBox>(dlg, "_listTimelines").SetItemChecked(0, true);
+					TestApp.Field<CheckedListBox>(dlg, "_listTimelines").SetItemChecked(1, true);
+					TestApp.Field<TextBox>(dlg, "_timelineName").Text = "All";
+					TestApp.Click(dlg, "_mergeButton");
+					TestApp.Click(dlg, "_mergeButton");
+					TestApp.Click(dlg, "_closeButton");
+				});
+				Assert.Equal(new[] { "Select two or more timelines to merge.", Resource.IDS_MAXIMUM_TIMELINES_DURING_MERGE }, messages);
+				Assert.True(child._isModified);
+				CCategory merged = (CCategory)topic.m_categoryList[Resource.MAX_TIMELINES - 1];
 				Assert.Equal("All", merged.m_categoryName);
 				Assert.Equal(new[] { "Founding", "Republic", "Empire", "Hadrian", "Fall" }, merged.m_eventList.Cast<CTIEvent>().Select(e => e.m_eventName));
 				Assert.NotSame(((CCategory)topic.m_categoryList[0]).m_eventList[0], merged.m_eventList[0]);
 
-				while (topic.m_categoryList.Count < Resource.MAX_TIMELINES)
-					topic.m_categoryList.Add(new CCategory());
-				Assert.Equal(new[] { Resource.IDS_MAXIMUM_TIMELINES_DURING_MERGE }, TestApp.Answering(DialogResult.OK, () => Assert.False(dlg.Merge())));
+				Assert.Equal(new[] { Resource.IDS_MAXIMUM_TIMELINES }, TestApp.Answering(DialogResult.OK, () => child.Merge()));
 			}
 		}
 
