@@ -506,8 +506,8 @@ namespace TImeSpan
 			{
 				if (_radioBCECE.Checked)
 				{
-					exemplarCTIEvent.m_eventDate.ADBC=false;
-					exemplarCTIEvent.m_eventDate.BCECE=true;
+					exemplarCTIEvent.m_eventDate.ADBC=true;
+					exemplarCTIEvent.m_eventDate.BCECE=false;
 					exemplarDateTopic.m_showBCAD=false;
 					exemplarDateTopic.m_showBCECE=true;
 				}

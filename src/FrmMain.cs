@@ -1796,6 +1796,11 @@ namespace TImeSpan
 
 		private void onLoad(Object sender, EventArgs e)
 		{
+			// The main window comes back where FrmMain_Closing left it, after Mono has scaled the
+			// form to its font.
+			Bounds = new Rectangle(Config.global.FrmMainLeft, Config.global.FrmMainTop, Config.global.FrmMainWidth, Config.global.FrmMainHeight);
+			if (Config.global.FrmMainMaximized)
+				WindowState = FormWindowState.Maximized;
 			ProcessParameters(CommandLineArgs);
 		}
 
@@ -2928,6 +2933,8 @@ namespace TImeSpan
 				if(Config.global.MRU[i].ToLower() == filename.ToLower())
 				{
 		            Config.global.MRU.RemoveAt(i);
+					// The next idle pass builds the shorter block again.
+					ClearMRU();
 					return;
 				}
 			}

@@ -30,7 +30,6 @@ namespace TImeSpan
 			// 
 			// FrmToolTip
 			// 
-			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.BackColor = System.Drawing.SystemColors.Info;
 			this.ClientSize = new System.Drawing.Size(188, 12);
 			this.ControlBox = false;

@@ -60,7 +60,7 @@ namespace TIControls
 			Font font = SystemInformation.MenuFont;
 			SizeF text = e.Graphics.MeasureString(item.Text.Replace("&", "") + "    " + ShortcutText(item), font);
 			e.ItemHeight = Math.Max(20, (int)text.Height + 4);
-			e.ItemWidth = 24 + (int)text.Width + 16;
+			e.ItemWidth = 24 + (int)text.Width + (item.IsParent ? 28 : 16);
 		}
 
 		private void Item_DrawItem(object sender, DrawItemEventArgs e)
@@ -90,6 +90,12 @@ namespace TIControls
 			g.DrawString(item.Text, SystemInformation.MenuFont, brush, textRect, format);
 			format.Alignment = StringAlignment.Far;
 			g.DrawString(ShortcutText(item), SystemInformation.MenuFont, brush, textRect, format);
+			// Windows draws the submenu arrow after an owner-drawn item; Mono leaves it to the item.
+			if (item.IsParent)
+			{
+				int x = r.Right - 12, y = r.Top + r.Height / 2;
+				g.FillPolygon(brush, new Point[] { new Point(x, y - 4), new Point(x + 4, y), new Point(x, y + 4) });
+			}
 		}
 	}
 }

@@ -104,6 +104,8 @@ namespace Tests
 				TestApp.Answering(DialogResult.OK, () => child.Show_DateFormat(), dlg =>
 				{
 					TestApp.Field<RadioButton>(dlg, "_radioBCECE").Checked = true;
+					// The sample is a date of the year 2004.
+					Assert.EndsWith(" CE", TestApp.Field<Label>(dlg, "_sampleDateLabel").Text);
 					TestApp.Field<CheckBox>(dlg, "_dayCheckBox").Checked = false;
 					TestApp.Field<CheckBox>(dlg, "_monthCheckBox").Checked = false;
 					TestApp.Click(dlg, "_OKButton");

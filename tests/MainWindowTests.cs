@@ -1,4 +1,8 @@
+using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using TImeSpan;
 using Xunit;
 
@@ -27,6 +31,31 @@ namespace Tests
 				Assert.Equal(count, Config.global.MRU.Count);
 				Assert.DoesNotContain(last, Config.global.MRU);
 				Config.global.MaxMRU = 6;
+
+				// A recent file that is gone leaves the list, and the File menu, once it is chosen.
+				Action idle = () => typeof(FrmMain).GetMethod("OnIdle", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app, new object[] { null, EventArgs.Empty });
+				string gone = TestApp.TopicFile("gone");
+				app.AddMRU(gone);
+				idle();
+				File.Delete(gone);
+				TestApp.Answering(DialogResult.OK, () => app.Open_FileName(gone));
+				idle();
+				MenuItem file = TestApp.Field<MenuItem>(app, "_mnuFile");
+				Assert.Equal(Config.global.MRU.Cast<string>(), file.MenuItems.Cast<MenuItem>().Select(m => m.Tag as string).Where(t => t != null && t.StartsWith("MRU ")).Select(t => t.Substring(4)));
+			}
+		}
+
+		[Fact]
+		public void MainWindowComesBackWhereItWasClosed()
+		{
+			FrmMain app = TestApp.Start();
+			app.Show();
+			app.Bounds = new System.Drawing.Rectangle(40, 30, 700, 500);
+			app.Close();
+			using (app = TestApp.Start())
+			{
+				app.Show();
+				Assert.Equal(new System.Drawing.Rectangle(40, 30, 700, 500), app.Bounds);
 			}
 		}
 
@@ -52,8 +81,8 @@ namespace Tests
 			{
 				Config.global.AuthorName = "Livy";
 				Config.global.MemoryMode = "FLASH";
-				System.Reflection.MethodInfo options = typeof(FrmMain).GetMethod("_acOptions_Execute", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-				TestApp.Answering(System.Windows.Forms.DialogResult.OK, () => options.Invoke(app, new object[] { null, null }), dlg =>
+				MethodInfo options = typeof(FrmMain).GetMethod("_acOptions_Execute", BindingFlags.NonPublic | BindingFlags.Instance);
+				TestApp.Answering(DialogResult.OK, () => options.Invoke(app, new object[] { null, null }), dlg =>
 				{
 					OptionsDlg optionsDlg = (OptionsDlg)dlg;
 					Assert.Equal("Livy", optionsDlg._authorName.Text);
