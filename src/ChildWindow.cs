@@ -336,8 +336,7 @@ namespace TImeSpan
 			{
 				// Turning era display off is refused while any event is BC or BCE. Once the era is
 				// hidden, such a date could no longer be told apart from an AD or CE date. The
-				// early return leaves the flags from the earlier steps of this method changed but
-				// adjusts no events.
+				// other settings already taken from the dialog still apply to the events.
 				if (_topic.m_showBCECE || _topic.m_showBCAD)
 				{
 					for (int i = 0; i < _topic.m_categoryList.Count; i++)
@@ -349,11 +348,15 @@ namespace TImeSpan
 							if (_topic.m_showBCAD && !t.m_eventDate.ADBC)
 							{
 								MessageBox.Show(Resource.IDS_MUSTDELETEBCELEMENTS);
+								UpdateEventDates(was_showBCAD, was_showBCECE, null);
+								UpdateActiveView();
 								return;
 							}
 							if (_topic.m_showBCECE && t.m_eventDate.BCECE)
 							{
 								MessageBox.Show(Resource.IDS_MUSTDELETEBCEELEMENTS);
+								UpdateEventDates(was_showBCAD, was_showBCECE, null);
+								UpdateActiveView();
 								return;
 							}
 						}
@@ -848,17 +851,15 @@ namespace TImeSpan
 					return false;
 				}
 
-				String strTemp = Path.GetTempFileName()+".tsd";
+				String strTemp = Path.GetTempFileName();
 
 				FileSpan.WriteTimeLineXML(_topic, strTemp);
 
 				TIMESERVLib.SpanClass svObj = new TIMESERVLib.SpanClass();
 				Int32 lRes = 0;
-				svObj.ConvertXMLToAppVar(strTemp, _pathName, _topic.m_titleName);
+				lRes = svObj.ConvertXMLToAppVar(strTemp, _pathName, _topic.m_titleName);
+				File.Delete(strTemp);
 
-				// lRes is set to zero just above and nothing assigns it afterwards, so neither
-				// result branch below can be taken and this path always falls through to marking
-				// the topic saved.
 				if (lRes == 131085)
 				{
 					MessageBox.Show(Resource.IDS_FILE_TOOBIG, "TImeSpan");
@@ -948,9 +949,8 @@ namespace TImeSpan
 						intResult = 0;
 						return;
 					}
-					// The corrected variable name is substituted everywhere it occurs in the full
-					// path, including in folder names, not only in the file name.
-					strUpdatedFileName = strFileName.Replace(varName, strNewVarName);
+					// The corrected variable name replaces the file name only; the folder stays.
+					strUpdatedFileName = Path.Combine(Path.GetDirectoryName(strFileName), strNewVarName + Path.GetExtension(strFileName));
 					if ((File.Exists(strUpdatedFileName))
 						&& MessageBox.Show(strUpdatedFileName+"\nThe file already exists, do you want to replace it?", Resource.IDS_APP_TITLE, 
 						MessageBoxButtons.YesNo)==DialogResult.No)
@@ -994,7 +994,7 @@ namespace TImeSpan
 						intResult = 0;
 						return;
 					}
-					strUpdatedFileName = strFileName.Replace(varName, strNewVarName);
+					strUpdatedFileName = Path.Combine(Path.GetDirectoryName(strFileName), strNewVarName + Path.GetExtension(strFileName));
 				}
 			}
 		}
@@ -1017,17 +1017,18 @@ namespace TImeSpan
 			((FrmMain) this.MdiParent)._busy=true;
 			// Detect connected calc
 			//Creating a Mutex for TransferDataToCalc Function
-			const bool initial_count = true;
+			const bool initial_count = false;
 			// This named mutex is shared across processes and serialises access to the connection
-			// to the calculator. Passing initiallyOwned true when it is created gives ownership
-			// only if this call created it; otherwise the WaitOne with a 5-second timeout waits
-			// for it. The mutex is released before the transfer itself begins.
+			// to the calculator. It is created unowned and taken by the WaitOne, with a 5-second
+			// timeout, so one release frees it. It is released once the device is detected and
+			// taken again for the transfer itself.
 			Mutex MyMutex =new Mutex(initial_count,"TITransferMutex{F53CC0D6-7B57-4367-B3E6-90B9EF34A5FE}");
 			bool check=MyMutex.WaitOne(5000,true);
 
 			if(check==false)
 			{
 				MessageBox.Show(Resource.IDS_ERR_COM_BUSY);
+				MyMutex.Close();
 				((FrmMain) this.MdiParent)._busy=false;
 				return;
 			}
@@ -1066,6 +1067,8 @@ namespace TImeSpan
 			MyMutex.Close();
 			TITRANSFERLib.ILink link = null;
 			TITRANSFERLib.ITIDataTransfer transferObj = null;
+			string filename = null;
+			string oldFolderPath = null;
 			try
 			{
 				link = (TITRANSFERLib.ILink) detLink;
@@ -1073,14 +1076,14 @@ namespace TImeSpan
 				Cursor.Current=Cursors.Default;
 
 				// save in temp
-				string filename=Path.GetTempFileName()+".tsd";
-				string strFolderPath = Path.GetTempFileName();
+				filename=Path.GetTempFileName();
+				string strFolderPath = filename;
 				// GetTempFileName creates an empty file. Stripping its extension gives a unique
 				// name for a scratch folder that holds the .8xv variable, so the file name on disk
 				// matches the calculator variable name.
 				strFolderPath=strFolderPath.Substring(0,strFolderPath.LastIndexOf("."));
 				strFolderPath+="\\";
-				string oldFolderPath=strFolderPath;
+				oldFolderPath=strFolderPath;
 				System.IO.Directory.CreateDirectory(strFolderPath);
 			
 				FileSpan.WriteTimeLineXML(_topic, filename);
@@ -1106,16 +1109,16 @@ namespace TImeSpan
 				TITRANSFERLib.IVar[] pArExportVar = new TITRANSFERLib.IVar[1];
 				pArExportVar[0] = newVar;
 				MyMutex =new Mutex(initial_count,"TITransferMutex{F53CC0D6-7B57-4367-B3E6-90B9EF34A5FE}");
+				check=MyMutex.WaitOne(5000,true);
 
 				transferObj.FileToCalc(link,pArExportVar, 1);
-				// The temp files are only deleted when the transfer succeeds. If an exception is
-				// thrown they remain in the temp folder.
-				File.Delete(filename); // clean our temp
-				File.Delete(strFolderPath); // clean our temp
-				Directory.Delete(oldFolderPath); // clean our temp
+				if (check)
+					MyMutex.ReleaseMutex();
+				MyMutex.Close();
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
+				MessageBox.Show(e.Message, Resource.IDS_APP_TITLE);
 				try
 				{
 					MyMutex.ReleaseMutex();
@@ -1125,6 +1128,11 @@ namespace TImeSpan
 				{
 				}
 			}
+			// The temp files go whether or not the transfer succeeded.
+			if (filename != null)
+				File.Delete(filename); // clean our temp
+			if (oldFolderPath != null && Directory.Exists(oldFolderPath))
+				Directory.Delete(oldFolderPath, true); // clean our temp
 
 			if (transferObj != null)
 			{
@@ -1249,8 +1257,8 @@ namespace TImeSpan
 						
 						try
 						{
-							String tsFilename=Path.GetTempFileName()+".tsd";
-							String varFilename=Path.GetTempFileName()+".8xv";
+							String tsFilename=Path.GetTempFileName();
+							String varFilename=Path.ChangeExtension(tsFilename, ".8xv");
 							string strVarName;
 							FileSpan.WriteTimeLineXML(_topic, tsFilename);
 							TIMESERVLib.SpanClass convObj = new TIMESERVLib.SpanClass();
@@ -1269,7 +1277,11 @@ namespace TImeSpan
 								appvdialog._txtAppVarName.Text=strVarName; 
 
 								if (appvdialog.ShowDialog(this) == DialogResult.Cancel) 
+								{
+									File.Delete(tsFilename);
+									File.Delete(varFilename);
 									return;
+								}
 								
 								if (strVarName == appvdialog.strFileName) 
 									break;

@@ -127,7 +127,7 @@ namespace TImeSpan
 		{
 			if (!fileName.ToLower().EndsWith(".8xv"))
 				return FileSpan.ReadTimeLineXML(fileName);
-			string xmlFileName = Path.GetTempFileName() + ".tsd";
+			string xmlFileName = Path.GetTempFileName();
 			new TIMESERVLib.SpanClass().ConvertAppVarToXML(fileName, xmlFileName);
 			Topic topic = FileSpan.ReadTimeLineXML(xmlFileName);
 			File.Delete(xmlFileName);

@@ -117,7 +117,7 @@ namespace TImeSpan
 				FileSpan.WriteTimeLineXML(topic, fileName);
 				return;
 			}
-			string xmlFileName = Path.GetTempFileName() + ".tsd";
+			string xmlFileName = Path.GetTempFileName();
 			FileSpan.WriteTimeLineXML(topic, xmlFileName);
 			new TIMESERVLib.SpanClass().ConvertXMLToAppVar(xmlFileName, fileName, topic.m_titleName);
 			File.Delete(xmlFileName);

@@ -257,16 +257,6 @@ namespace TImeSpan
 		{
 			InitializeComponent();
 
-			// The watcher raises change events for .8xv files anywhere under the data path,
-			// including subfolders.
-			ChildWindow._fsw = new FileSystemWatcher(Config.global.DataPath);
-			
-			ChildWindow._fsw.IncludeSubdirectories = true; 
-			ChildWindow._fsw.Filter = "*.8xv";
-			ChildWindow._fsw.Changed += new FileSystemEventHandler(ChildWindow.OnChanged);
-			ChildWindow._fsw.Created += new FileSystemEventHandler(ChildWindow.OnChanged);
-            ChildWindow._fsw.EnableRaisingEvents = true;
-
 			// Check for previous data directory in registry
 			try
 			{
@@ -286,6 +276,16 @@ namespace TImeSpan
 				// Go with the default data directory
 				e.StackTrace.ToString();
 			}
+
+			// The watcher raises change events for .8xv files anywhere under the data path the
+			// settings above name, including subfolders.
+			ChildWindow._fsw = new FileSystemWatcher(Config.global.DataPath);
+			
+			ChildWindow._fsw.IncludeSubdirectories = true; 
+			ChildWindow._fsw.Filter = "*.8xv";
+			ChildWindow._fsw.Changed += new FileSystemEventHandler(ChildWindow.OnChanged);
+			ChildWindow._fsw.Created += new FileSystemEventHandler(ChildWindow.OnChanged);
+            ChildWindow._fsw.EnableRaisingEvents = true;
 
 			LoadIconImages();
 
@@ -1707,14 +1707,14 @@ namespace TImeSpan
 					{
 						memNeeded = 4096;
 					}
-					uint hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
+					IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
 					if (hMapFile == Win32.INVALID_HANDLE_VALUE)
 					{
 						throw new Exception("Failed to create file mapping");
 					}
 
 					IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, (uint)983071/*FILE_MAP_ALL_ACCESS*/ , 0, 0, 0);
-					if (pMapFile.ToInt32() == 0 || pMapFile.ToInt32() == -1)
+					if (pMapFile.ToInt64() == 0 || pMapFile.ToInt64() == -1)
 					{
 						throw new Exception("Failed to map view of file");
 					}
@@ -1745,7 +1745,7 @@ namespace TImeSpan
 						Marshal.WriteByte(pMapFile, j, sArguments[j]);
 					}
 
-					int retVal = 0;
+					IntPtr retVal = IntPtr.Zero;
 					// The buffer size travels in lParam, so the receiver can open the same named
 					// mapping with the same size. The sender blocks here until the receiver has
 					// handled the message or the timeout passes.
@@ -1865,14 +1865,14 @@ namespace TImeSpan
 			{
 				// Because the name is the same, this opens the mapping the sending process already
 				// created rather than a fresh one. memNeeded comes from the message's lParam.
-				uint hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, (uint)memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
+				IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, (uint)memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
 				if (hMapFile == Win32.INVALID_HANDLE_VALUE)
 				{
 					throw new Exception("Failed to create file mapping");
 				}
 
 				IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, (uint)983071/*FILE_MAP_ALL_ACCESS*/ , 0, 0, 0);
-				if (pMapFile.ToInt32() == 0 || pMapFile.ToInt32() == -1)
+				if (pMapFile.ToInt64() == 0 || pMapFile.ToInt64() == -1)
 				{
 					throw new Exception("Failed to map view of file");
 				}
@@ -2002,16 +2002,17 @@ namespace TImeSpan
 
 		private void _acSelectDevice_Execute(object sender, System.EventArgs e)
 		{
-			bool bInitialOwner = true;
+			bool bInitialOwner = false;
 			bool bObtainedMutex;
-			// The mutex is created owned, then waited on for up to 5 seconds. Both the success and
-			// failure paths release and close it.
+			// The mutex is created unowned, then waited on for up to 5 seconds. Every path out
+			// closes it, and releases it once it is obtained.
 			Mutex mtxTransfer = new Mutex(bInitialOwner, "TITransferMutex{F53CC0D6-7B57-4367-B3E6-90B9EF34A5FE}");
 			
 			bObtainedMutex = mtxTransfer.WaitOne(5000, true);
 			if(!bObtainedMutex)
 			{
 				MessageBox.Show(Resource.IDS_ERR_COM_BUSY);
+				mtxTransfer.Close();
 				return;
 			}
 			
@@ -2504,7 +2505,7 @@ namespace TImeSpan
 		
 		private void _acSendTimespanApp_Execute(object sender, System.EventArgs e)
 		{
-			bool bInitialOwner = true;
+			bool bInitialOwner = false;
 			bool bObtainedMutex;
 			string strCalcName = "";
 			// _busy blocks CloseAllOfIt and window closing for as long as the transfer runs.
@@ -2516,6 +2517,7 @@ namespace TImeSpan
 			if(!bObtainedMutex)
 			{
 				MessageBox.Show(Resource.IDS_ERR_COM_BUSY);
+				mtxTransfer.Close();
 				_busy=false;
 				return;
 			}
@@ -2559,7 +2561,14 @@ namespace TImeSpan
 			TITRANSFERLib.IVar Var = (TITRANSFERLib.IVar)varGroup;
 			TITRANSFERLib.IVar[] VarArray = new TITRANSFERLib.IVar[1];
 			VarArray[0] = Var;
-			tiDataTransfer.FileToCalc((TITRANSFERLib.ILink)DevLink,VarArray,1);
+			try
+			{
+				tiDataTransfer.FileToCalc((TITRANSFERLib.ILink)DevLink,VarArray,1);
+			}
+			catch(Exception ex)
+			{
+				MessageBox.Show(ex.Message, Resource.IDS_APP_TITLE);
+			}
 
 			mtxTransfer.ReleaseMutex();
 			mtxTransfer.Close();
@@ -3195,9 +3204,10 @@ namespace TImeSpan
 			// extension if .tsd read XML
 			if(fileName.Substring(fileName.Length-4,4).ToLower().Equals(".tsd"))
 			{
+				System.IO.StreamReader file = null;
 				try
 				{
-					System.IO.StreamReader file = new System.IO.StreamReader(fileName);
+					file = new System.IO.StreamReader(fileName);
 					// A .tsd file is accepted when its second or third line is exactly "<topic>".
 					// A file too short to read raises an exception, which lands in the "corrupt"
 					// branch.
@@ -3218,6 +3228,8 @@ namespace TImeSpan
 				}
 				catch
 				{
+					if(file != null)
+						file.Close();
 					MessageBox.Show("The file is corrupt, or not a TImeSpan file","TImeSpan");
 					return null;
 				}
@@ -3229,10 +3241,11 @@ namespace TImeSpan
 					return null;
 				// An app variable is converted to an XML topic in a temp file, which is then read
 				// like a .tsd file.
-				string xmlFileName=System.IO.Path.GetTempFileName()+".tsd";
+				string xmlFileName=System.IO.Path.GetTempFileName();
 				TIMESERVLib.SpanClass xmlClass=new TIMESERVLib.SpanClass();
 				xmlClass.ConvertAppVarToXML(fileName,xmlFileName);
 				newWindow._topic=FileSpan.ReadTimeLineXML(xmlFileName.ToString());
+				System.IO.File.Delete(xmlFileName);
 				
 			}
 			else
@@ -3511,7 +3524,7 @@ namespace TImeSpan
 			}
 
 			string detectedDeviceName = "";
-			bool bInitialOwner = true;
+			bool bInitialOwner = false;
 			bool bObtainedMutex;
 			// The named transfer mutex is shared by every operation that talks to the device. It
 			// is waited on for up to 5 seconds, and every exit path must release and close it.
@@ -3521,6 +3534,7 @@ namespace TImeSpan
 			if(!bObtainedMutex)
 			{
 				MessageBox.Show(Resource.IDS_ERR_COM_BUSY);
+				mtxTransfer.Close();
 				return;
 			}
 

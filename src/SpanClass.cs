@@ -26,15 +26,24 @@ namespace TIMESERVLib
 		public static readonly byte[] SIGNATURE = { (byte)'T', (byte)'I', (byte)'m', (byte)'e', (byte)'S', (byte)'p', (byte)'a', (byte)'n' };
 		private const int HEADER = 31;
 		private const byte APPVAR_TYPE = 0x15;
+		/// <summary>
+		/// What ConvertXMLToAppVar returns for a topic too big for an app variable.
+		/// </summary>
+		private const int TOO_BIG = 131085;
+		private const int SHARING_VIOLATION = unchecked((int)0x80070020);
 		private static readonly byte[] FILE_SIGNATURE = { (byte)'*', (byte)'*', (byte)'T', (byte)'I', (byte)'8', (byte)'3', (byte)'F', (byte)'*', 0x1A, 0x0A, 0x00 };
 
 		/// <summary>
 		/// Writes the topic of xmlPath as an app variable file named after appVarPath's file name,
-		/// with the title as the file's comment.
+		/// with the title as the file's comment. 0 when written; TOO_BIG, writing nothing, when the
+		/// topic does not fit in an app variable; Resource.FILE_SHARING_EXCEPTION when the file is
+		/// held open by another.
 		/// </summary>
-		public void ConvertXMLToAppVar(string xmlPath, string appVarPath, string title)
+		public int ConvertXMLToAppVar(string xmlPath, string appVarPath, string title)
 		{
 			byte[] content = Encode(FileSpan.ReadTimeLineXML(xmlPath));
+			if (content.Length + 19 > ushort.MaxValue)
+				return TOO_BIG;
 			string name = Path.GetFileNameWithoutExtension(appVarPath.Replace('\\', Path.DirectorySeparatorChar)).ToUpper();
 
 			MemoryStream entry = new MemoryStream();
@@ -50,14 +59,26 @@ namespace TIMESERVLib
 			w.Write(content);
 			byte[] data = entry.ToArray();
 
-			using (BinaryWriter file = new BinaryWriter(File.Create(appVarPath)))
+			try
 			{
-				file.Write(FILE_SIGNATURE);
-				file.Write(Text(title, 42));
-				file.Write((ushort)data.Length);
-				file.Write(data);
-				file.Write(Checksum(data));
+				// Emptied only once it is open: Mono's File.Create empties a file that it then finds
+				// in use.
+				using (FileStream stream = new FileStream(appVarPath, FileMode.OpenOrCreate, FileAccess.Write))
+				using (BinaryWriter file = new BinaryWriter(stream))
+				{
+					stream.SetLength(0);
+					file.Write(FILE_SIGNATURE);
+					file.Write(Text(title, 42));
+					file.Write((ushort)data.Length);
+					file.Write(data);
+					file.Write(Checksum(data));
+				}
 			}
+			catch (IOException e) when (e.HResult == SHARING_VIOLATION)
+			{
+				return Resource.FILE_SHARING_EXCEPTION;
+			}
+			return 0;
 		}
 
 		/// <summary>

@@ -16,7 +16,7 @@ namespace TImeSpan {
 		/// Passed as hFile to CreateFileMapping to back the mapping with the page file rather than
 		/// a disk file.
 		/// </summary>
-		public const System.UInt32 INVALID_HANDLE_VALUE     =  0xffffffff;
+		public static readonly System.IntPtr INVALID_HANDLE_VALUE = new System.IntPtr(-1);
 
 		public const System.UInt32 FILE_ALL_ACCESS			= 0x1F;		                       
 		/// <summary>
@@ -42,7 +42,7 @@ namespace TImeSpan {
     /// timeout.
     /// </summary>
     [DllImport("user32.dll", CharSet=CharSet.Auto)]
-    public static extern System.UInt32 SendMessageTimeout(System.UInt32 hWnd, System.UInt32 msg, System.UInt32 wParam, System.UInt32 lParam, System.UInt32 fuFlags, System.UInt32 uTimeout, ref int result);
+    public static extern System.UInt32 SendMessageTimeout(System.UInt32 hWnd, System.UInt32 msg, System.UInt32 wParam, System.UInt32 lParam, System.UInt32 fuFlags, System.UInt32 uTimeout, ref System.IntPtr result);
 	/// <summary>
 	/// Returns the same message number for the same name across processes, so both sides agree on
 	/// it without a fixed constant.
@@ -51,8 +51,8 @@ namespace TImeSpan {
 	public static extern System.UInt32 RegisterWindowMessage(System.String messageName);
 
 	  [DllImport("kernel32.dll", CharSet=CharSet.Auto)]
-	  public static extern System.UInt32 CreateFileMapping(
-	   System.UInt32 hFile,
+	  public static extern System.IntPtr CreateFileMapping(
+	   System.IntPtr hFile,
 	   System.IntPtr securityAttributes,
 	   System.UInt32 protection,
 	   System.UInt32 sizeHigh,
@@ -65,7 +65,7 @@ namespace TImeSpan {
 	   /// </summary>
 	   [DllImport("kernel32.dll", CharSet=CharSet.Auto)]
 		public static extern System.IntPtr MapViewOfFile(
-		 System.UInt32 hFile,
+		 System.IntPtr hFile,
 		 System.UInt32 access,
 		 System.UInt32 offsetHigh,
 		 System.UInt32 offsetLow,
@@ -75,7 +75,7 @@ namespace TImeSpan {
 		public static extern System.UInt32 UnmapViewOfFile(System.IntPtr filePtr);
 
 		[DllImport("kernel32.dll", CharSet=CharSet.Auto)]
-		public static extern System.UInt32 CloseHandle(System.UInt32 hFile);
+		public static extern System.UInt32 CloseHandle(System.IntPtr hFile);
 
 	/// <summary>
 	/// The desktop handle is returned as an int here.

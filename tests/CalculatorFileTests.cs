@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using TImeSpan;
 using TIMESERVLib;
 using Xunit;
@@ -45,6 +46,17 @@ namespace Tests
 			{
 				ChildWindow child = app.Open_FileName(appVar);
 				Assert.Equal(FileTests.Xml(topic), FileTests.Xml(child._topic));
+
+				// Saving leaves no scratch file; a file another program holds open is not saved.
+				string[] temp = Directory.GetFileSystemEntries(Path.GetTempPath());
+				child._isModified = true;
+				Assert.True(child.Save());
+				Assert.Equal(temp, Directory.GetFileSystemEntries(Path.GetTempPath()));
+				child._isModified = true;
+				using (new FileStream(appVar, FileMode.Open, FileAccess.Read, FileShare.Read))
+					Assert.Equal(new[] { Resource.IDS_FILE_SHARING_EXCEPTION }, TestApp.Answering(DialogResult.OK, () => Assert.False(child.Save())));
+				Assert.True(child._isModified);
+				child._isModified = false;
 			}
 			// The variable's content length, after the file header (55) and the variable's (17).
 			Assert.Equal(topic.GetSize(), (uint)BitConverter.ToUInt16(File.ReadAllBytes(appVar), 55 + 17));

@@ -25,6 +25,14 @@ namespace Tests
 				Assert.False(child._isModified);
 				Assert.Equal("Carthage", FileSpan.ReadTimeLineXML(copy).m_titleName);
 				Assert.Equal("Rome", FileSpan.ReadTimeLineXML(old).m_titleName);
+
+				// An app variable's name is made valid in its own folder, whose name holds the same text.
+				string folder = Path.Combine(TestApp.Data, "punic wars");
+				Directory.CreateDirectory(folder);
+				var messages = TestApp.Answering(DialogResult.OK, () => Assert.True(child.SaveAs()), sfd => TestApp.ChooseFile(sfd, Path.Combine(folder, "punic wars.8xv")));
+				Assert.Single(messages);
+				Assert.Equal(Path.Combine(folder, "PUNICWAR.8xv"), child.PathName);
+				Assert.Equal("Carthage", ChildWindow.ReadTopic(child.PathName).m_titleName);
 			}
 		}
 
@@ -57,6 +65,15 @@ namespace Tests
 				string garbage = Path.Combine(TestApp.Data, "garbage.tsd");
 				File.WriteAllText(garbage, "not a topic");
 				Assert.Equal(new[] { Resource.IDS_CANNOT_IMPORT }, TestApp.Answering(DialogResult.OK, () => Assert.False(child.Import(garbage))));
+
+				// The file chosen is read under its valid variable name, in its own folder.
+				child._topic.m_categoryList.RemoveRange(2, child._topic.m_categoryList.Count - 2);
+				string folder = Path.Combine(TestApp.Data, "second punic war");
+				Directory.CreateDirectory(folder);
+				new TIMESERVLib.SpanClass().ConvertXMLToAppVar(otherFile, Path.Combine(folder, "SECONDPU.8xv"), "Punic");
+				File.WriteAllText(Path.Combine(folder, "second punic war.8xv"), "");
+				Assert.Single(TestApp.Answering(DialogResult.OK, () => child.Import(), ofd => TestApp.ChooseFile(ofd, Path.Combine(folder, "second punic war.8xv"))));
+				Assert.Equal(4, child._topic.m_categoryList.Count);
 			}
 		}
 
