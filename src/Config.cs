@@ -33,8 +33,8 @@ public class Config
   }
 
   /// <summary>
-  /// Walks the key chain one level at a time and returns "c:\\" as soon as any key is absent; only
-  /// the final default value is read without that fallback.
+  /// Walks the key chain one level at a time and returns "c:\\" as soon as any key is absent, and
+  /// when the last key has no default value.
   /// </summary>
   public static string GetUserDataPath()
   {
@@ -59,11 +59,11 @@ public class Config
     if( Data == null )
       return( "c:\\" );
 
-    return( Data.GetValue( "" ).ToString() );
+    return( Data.GetValue( "", "c:\\" ).ToString() );
   }
 
   /// <summary>
-  /// Same fallback to "c:\\" as GetUserDataPath when any key in the chain is absent.
+  /// Same fallback to "c:\\" as GetUserDataPath when any key in the chain or the value is absent.
   /// </summary>
   public static string GetInstallPath()
   {
@@ -80,7 +80,7 @@ public class Config
     if( TImeSpan == null )
       return( "c:\\" );
 
-    return( TImeSpan.GetValue( "Installation Directory" ).ToString() );
+    return( TImeSpan.GetValue( "Installation Directory", "c:\\" ).ToString() );
   }
 
 
@@ -134,9 +134,10 @@ public class Config
   public Config( string path ) : this()
   {
     _path = path;
+    StreamReader stream = null;
     try
     {
-      StreamReader stream = File.OpenText( path );
+      stream = File.OpenText( path );
       Config loaded = (Config)new XmlSerializer( typeof( Config ) ).Deserialize( stream );
       stream.Close();
       foreach( System.Reflection.PropertyInfo p in typeof( Config ).GetProperties() )
@@ -147,6 +148,8 @@ public class Config
     }
     catch( Exception )
     {
+      if( stream != null )
+        stream.Close();
     }
     _autoPersist = true;
   }
@@ -445,6 +448,7 @@ public class Config
   public static Config Load()
   {
     Config config = null;
+    StreamReader stream = null;
     try
     {
       // A missing, unreadable or malformed file falls through to the catch and yields a fresh
@@ -452,7 +456,7 @@ public class Config
       string path = Path.GetDirectoryName( Application.ExecutablePath ) + "/" + 
                     Path.GetFileNameWithoutExtension( Application.ExecutablePath ) + ".cfg";
                     
-      StreamReader stream = File.OpenText( path );
+      stream = File.OpenText( path );
       XmlSerializer deserializer = new XmlSerializer( typeof( Config ) );
 
       config = (Config)deserializer.Deserialize( stream );
@@ -460,6 +464,8 @@ public class Config
     }
     catch( Exception )
     {
+      if( stream != null )
+        stream.Close();
       config = new Config();
     }
 

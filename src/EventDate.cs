@@ -783,7 +783,7 @@ namespace TImeSpan
 				
 					
 			chars = new Char[] {'0'};
-			_year.Text.TrimStart(chars);
+			_year.Text = _year.Text.TrimStart(chars);
 
 
 			// The only characters allowed are digits, a point and one of the suffixes m and b.
@@ -877,7 +877,7 @@ namespace TImeSpan
 			{
 				if ( (index2 = _year.Text.IndexOf('m')) >= 1)
 				{
-					if (index2 != _year.Text.Length - 1)
+					if (index2 != _year.Text.Length - 1 || index != _year.Text.LastIndexOf('.'))
 					{
 						if ( bBCMode == false)
 						{
@@ -943,7 +943,7 @@ namespace TImeSpan
 				else if ( (index2 = _year.Text.IndexOf('b')) >= 1)
 				{
 					
-					if (index2 != _year.Text.Length - 1)
+					if (index2 != _year.Text.Length - 1 || index != _year.Text.LastIndexOf('.'))
 					{
 						if ( bBCMode == false)
 						{

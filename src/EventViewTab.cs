@@ -350,6 +350,12 @@ namespace TImeSpan {
 			if(_parentForm._showAllCategories) {
 				Font newEventFont=new Font("TI Uni", 10);
 
+				// If the current event index is past the end of the current category, the
+				// selection falls back to the first event before the fields are loaded. With 3
+				// events and _curEventIDX at 3, the count 3 is less than 4, so the index becomes 0.
+				if(_parentForm.CurCategory.m_eventList.Count<(_parentForm._curEventIDX+1)) {
+					_parentForm._curEventIDX=0;
+				}
 				for(int i=0;i<_parentForm._topic.m_categoryList.Count;i++) {
 					tempCategory=(CCategory)_parentForm._topic.m_categoryList[i];
 					// Items are only added here and never cleared, so each call appends another
@@ -375,12 +381,6 @@ namespace TImeSpan {
 							_Description.Text=string.Format( "Event {0} of {1}", j+1, tempCategory.m_eventList.Count );
 						}
 					}
-				}
-				// If the current event index is past the end of the current category, the
-				// selection falls back to the first event. With 3 events and _curEventIDX at 3,
-				// the count 3 is less than 4, so the index becomes 0.
-				if(_eventTree.Nodes[_parentForm._curCategoryIDX].Nodes.Count<(_parentForm._curEventIDX+1)) {
-					_parentForm._curEventIDX=0;
 				}
 				_eventTree.SelectedNode=_eventTree.Nodes[_parentForm._curCategoryIDX].Nodes[_parentForm._curEventIDX];
 			}

@@ -324,9 +324,9 @@ namespace TImeSpan {
         }
 
         private void _printDocument_PrintPage(object sender, PrintPageEventArgs e) {
-            // PaintIt reads the page height to decide where to break. The screen flag is cleared
+            // PaintIt reads the bottom margin to decide where to break. The screen flag is cleared
             // only while drawing this page.
-            this._printBottom = e.PageBounds.Height;
+            this._printBottom = e.MarginBounds.Bottom;
             this._printMargins = e.MarginBounds;
             this._screenPaint = false;
 
@@ -341,6 +341,7 @@ namespace TImeSpan {
                 var printpreviewdialog = new PrintPreviewDialog();
                 printpreviewdialog.Document = this._printDocument;
                 printpreviewdialog.ShowDialog(this);
+                printpreviewdialog.Dispose();
             }
             catch (InvalidPrinterException) {
                 MessageBox.Show(Resource.IDS_NO_PRINTERS, Resource.IDS_APP_TITLE);
@@ -377,9 +378,6 @@ namespace TImeSpan {
                 return false;
             }
 
-            var hwnd = (IntPtr)Win32.GetDesktopWindow();
-            var gfxbb = Graphics.FromHwnd(hwnd);
-            gfxbb.FillRectangle(new SolidBrush(Color.White), 0, 0, 500, 500);
             Console.WriteLine("OnPaint :" + this.vScrollBar1.Value.ToString());
             var scrollYPos = this.vScrollBar1.Value;
             var scrollXPos = this.hScrollBar1.Value;
@@ -1792,7 +1790,7 @@ namespace TImeSpan {
             var foundEvt = false;
             foreach (Rectangle box in this._eventRects) {
                 if (box.Contains(e.X + x, e.Y + y)) {
-                    this._toolTipX = e.X - x;
+                    this._toolTipX = e.X;
                     Console.WriteLine("clientLeft={0}", x);
                     // The tooltip sits 30 px below the top of the hit box, in client coordinates.
                     this._toolTipY = box.Top + 30 - y;
@@ -1943,7 +1941,7 @@ namespace TImeSpan {
 
                                 if (toolTipString[i].Equals('-')) {
                                     longTip = longTip.Insert(i + totalShift + 1, "\n");
-                                    toolTipString = toolTipString.Substring(i + 2);
+                                    toolTipString = toolTipString.Substring(i + 1);
                                     totalShift += i + 2;
                                     gotCutoffIndex = true;
                                     lines++;
@@ -1978,6 +1976,7 @@ namespace TImeSpan {
                         }
                     }
 
+                    this.tooltip.Dispose();
                     this.tooltip = new FrmToolTip();
 
                     var pnt = this.PointToScreen(new Point(x, y));

@@ -394,6 +394,7 @@ namespace TImeSpan
             this._radioBCECE.Size = new System.Drawing.Size(64, 24);
             this._radioBCECE.TabIndex = 2;
             this._radioBCECE.Text = "B&CE/CE";
+            this._radioBCECE.Enabled = false;
             //
             // _radioBCAD
             //
@@ -403,6 +404,7 @@ namespace TImeSpan
             this._radioBCAD.Size = new System.Drawing.Size(64, 24);
             this._radioBCAD.TabIndex = 1;
             this._radioBCAD.Text = "&BC/AD";
+            this._radioBCAD.Enabled = false;
             //
             // _chkDisplayEra
             //

@@ -376,11 +376,16 @@ this._tableList.Items.Add(item);
 
 Console.WriteLine("above selected");
 
-// Assumes _curEventIDX is a valid index into the current category's events. An empty category
-// would make this indexing throw.
+// A category with no events has no row to select.
+if(_parentForm._curEventIDX < this._tableList.Items.Count)
+
+{
+
 this._tableList.Items[_parentForm._curEventIDX].Selected = true;
 
 this._tableList.Items[_parentForm._curEventIDX].Focused = true;
+
+}
 
 this._tableList.Focus();
 
@@ -420,8 +425,9 @@ _printDocument.Print();
 
 private void _printDocument_PrintPage(object sender, System.Drawing.Printing.PrintPageEventArgs e) {
 
-// PaintIt reads _printBottom for its page-break test, so it must be set before the call.
-_printBottom = e.PageBounds.Height;
+// PaintIt reads _printBottom, the bottom margin, for its page-break test, so it must be set before
+// the call.
+_printBottom = e.MarginBounds.Bottom;
 
 e.HasMorePages = PaintIt(e.Graphics);
 
@@ -438,6 +444,8 @@ PrintPreviewDialog prviewdlg = new PrintPreviewDialog();
 prviewdlg.Document = _printDocument;
 
 prviewdlg.ShowDialog(this);
+
+prviewdlg.Dispose();
 
 }
 
@@ -510,6 +518,8 @@ graphics.DrawString(_parentForm._topic.m_titleName, titleFont, pBrush, loc.X, lo
 
 
 //print data
+
+titleFont.Dispose();
 
 titleFont = new System.Drawing.Font("TI Uni", 10);
 
@@ -1043,6 +1053,14 @@ _lastEvent2 = _lastEvent = null;
 
 }
 
+pBrush.Dispose();
+
+textFont.Dispose();
+
+titleFont.Dispose();
+
+pen.Dispose();
+
 return morePages;
 
 }
@@ -1137,9 +1155,8 @@ if(e.Button == System.Windows.Forms.MouseButtons.Right)
 
 {
 
-// The menu is shown relative to the tab, using the list's mouse coordinates. Because the list sits
-// at (8, 8), it appears slightly up and left of the click.
-this._rightClickMenu.Show(this, cornerOfWindow);
+// The menu is shown at the click, in the list's own coordinates.
+this._rightClickMenu.Show(this._tableList, cornerOfWindow);
 
 }
 

@@ -825,6 +825,7 @@ namespace TImeSpan
 				tempEvent.m_eventDate = newLastDate.Copy();
 				string dateStr2 = ConvertEventDateToString( tempEvent, false );
 				System.Drawing.SizeF dateSizeF2 = graphics.MeasureString(dateStr2, dateFont);
+				dateFont.Dispose();
 
 				if (dateSizeF2.Width > dateSizeF.Width)
 				{
@@ -941,6 +942,7 @@ namespace TImeSpan
 				tempEvent.m_eventDate.showMonth = tempEvent.m_eventDate.showDay = tempEvent.m_eventDate.showHour = tempEvent.m_eventDate.showMinute = true;
 				string dateStr2 = ConvertEventDateToString( tempEvent, false );
 				System.Drawing.SizeF dateSizeF2 = graphics.MeasureString(dateStr2, dateFont);
+				dateFont.Dispose();
 
 				if (dateSizeF2.Width > dateSizeF.Width)
 				{
@@ -1028,6 +1030,7 @@ namespace TImeSpan
 				tempEvent.m_eventDate.showMonth = tempEvent.m_eventDate.showDay = tempEvent.m_eventDate.showHour = tempEvent.m_eventDate.showMinute = true;
 				string dateStr2 = ConvertEventDateToString( tempEvent, false );
 				System.Drawing.SizeF dateSizeF2 = graphics.MeasureString(dateStr2, dateFont);
+				dateFont.Dispose();
 
 				if (dateSizeF2.Width > dateSizeF.Width)
 				{
@@ -1113,6 +1116,7 @@ namespace TImeSpan
 				tempEvent.m_eventDate.showMonth = tempEvent.m_eventDate.showDay = tempEvent.m_eventDate.showHour = tempEvent.m_eventDate.showMinute = true;
 				string dateStr2 = ConvertEventDateToString( tempEvent, false );
 				System.Drawing.SizeF dateSizeF2 = graphics.MeasureString(dateStr2, dateFont);
+				dateFont.Dispose();
 
 				if (dateSizeF2.Width > dateSizeF.Width)
 				{
@@ -1197,6 +1201,7 @@ namespace TImeSpan
 				tempEvent.m_eventDate.showMonth = tempEvent.m_eventDate.showDay = tempEvent.m_eventDate.showHour = tempEvent.m_eventDate.showMinute = true;
 				string dateStr2 = ConvertEventDateToString( tempEvent, false );
 				System.Drawing.SizeF dateSizeF2 = graphics.MeasureString(dateStr2, dateFont);
+				dateFont.Dispose();
 				if (dateSizeF2.Width > dateSizeF.Width)
 				{
 					dateSize = (uint)dateSizeF2.Width;

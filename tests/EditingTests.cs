@@ -31,13 +31,15 @@ namespace Tests
 				{
 					TestApp.Field<TextBox>(dlg, "_year").Text = "12x";
 					TestApp.Click(dlg, "_okButton");
+					TestApp.Field<TextBox>(dlg, "_year").Text = "1.2.3m";
+					TestApp.Click(dlg, "_okButton");
 				}, dlg =>
 				{
 					Assert.IsType<EventDate>(dlg);
 					TestApp.Field<TextBox>(dlg, "_year").Text = "1500";
 					TestApp.Click(dlg, "_okButton");
 				});
-				Assert.Single(messages);
+				Assert.Equal(2, messages.Count);
 				Assert.Equal(new[] { "Event Name1", "Event Name" }, Names(child.CurCategory));
 				Assert.Equal(1500, ((CTIEvent)child.CurCategory.m_eventList[0]).m_eventDate.floatYear);
 				Assert.True(child._isModified);
@@ -144,6 +146,36 @@ namespace Tests
 				ListView table = TestApp.Field<TableViewTab>(child, "_tableView")._tableList;
 				Assert.True(table.TopItem.Index > 0);
 				Assert.True(table.SelectedItems[0].Bounds.Bottom <= table.ClientSize.Height);
+
+				// A timeline without events, shown alone, has no row to select.
+				child._topic.m_categoryList.Add(new CCategory());
+				child._showAllCategories = false;
+				child._curCategoryIDX = child._topic.m_categoryList.Count - 1;
+				child._curEventIDX = 0;
+				child.UpdateActiveView();
+				Assert.Empty(table.Items);
+			}
+		}
+
+		[Fact]
+		public void EventViewShowsTheCurrentEvent()
+		{
+			using (FrmMain app = TestApp.Start())
+			{
+				app.Show();
+				ChildWindow child = app.Open_FileName(TestApp.TopicFile("eventview"));
+				TestApp.Field<TabControl>(child, "_viewControl").SelectedIndex = ChildWindow.EVENT_VIEW_IDX;
+				TextBox name = TestApp.Field<TextBox>(TestApp.Field<EventViewTab>(child, "_eventView"), "_eventName");
+				child._curCategoryIDX = 0;
+				child._curEventIDX = 2;
+				child.UpdateActiveView();
+				Assert.Equal("Empire", name.Text);
+
+				// An index past the end of the timeline now shown falls back to its first event.
+				child._curCategoryIDX = 1;
+				child.UpdateActiveView();
+				Assert.Equal(0, child._curEventIDX);
+				Assert.Equal(child.CurEvent.m_eventName, name.Text);
 			}
 		}
 

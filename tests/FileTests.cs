@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using Microsoft.Win32;
 using TImeSpan;
 using Xunit;
 
@@ -89,6 +90,18 @@ namespace Tests
 			Config again = new Config(path);
 			Assert.Equal(new[] { "/data/c.tsd", "/data/b.tsd" }, again.MRU.Cast<string>());
 			File.Delete(path);
+
+			// Without TI Connect's data folder value, the settings start from their defaults.
+			RegistryKey dataKey = Registry.LocalMachine.CreateSubKey(@"Software\CalteZa\TI Connect\Default Directory\UserDatapath");
+			dataKey.DeleteValue("", false);
+			try
+			{
+				Assert.Equal("c:\\", new Config(path).DataPath);
+			}
+			finally
+			{
+				dataKey.SetValue("", TestApp.Data);
+			}
 		}
 	}
 }

@@ -37,9 +37,3 @@ int SetForegroundWindow(void *hwnd)
 {
 	return 0;
 }
-
-/* The desktop: handle 0, which Mono's Graphics.FromHwnd takes as the whole screen. */
-int GetDesktopWindow(void)
-{
-	return 0;
-}
