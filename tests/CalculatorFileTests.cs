@@ -48,10 +48,10 @@ namespace Tests
 				Assert.Equal(FileTests.Xml(topic), FileTests.Xml(child._topic));
 
 				// Saving leaves no scratch file; a file another program holds open is not saved.
-				string[] temp = Directory.GetFileSystemEntries(Path.GetTempPath());
+				string[] temp = TestApp.TempFiles();
 				child._isModified = true;
 				Assert.True(child.Save());
-				Assert.Equal(temp, Directory.GetFileSystemEntries(Path.GetTempPath()));
+				Assert.Equal(temp, TestApp.TempFiles());
 				child._isModified = true;
 				using (new FileStream(appVar, FileMode.Open, FileAccess.Read, FileShare.Read))
 					Assert.Equal(new[] { Resource.IDS_FILE_SHARING_EXCEPTION }, TestApp.Answering(DialogResult.OK, () => Assert.False(child.Save())));

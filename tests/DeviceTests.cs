@@ -33,11 +33,6 @@ namespace Tests
 			return free;
 		}
 
-		private static string[] TempFiles()
-		{
-			return Directory.GetFileSystemEntries(Path.GetTempPath());
-		}
-
 		[Fact]
 		public void SentTopicLandsInTheCalculatorUnderItsValidatedTitle()
 		{
@@ -47,11 +42,11 @@ namespace Tests
 				ChildWindow child = app.Open_FileName(TestApp.TopicFile("send"));
 				child._topic.m_titleName = "Ancient Rome";
 				Config.global.MemoryMode = "FLASH";
-				string[] temp = TempFiles();
+				string[] temp = TestApp.TempFiles();
 				child.SendToDevice();
 				Assert.False(app._busy);
 				Assert.True(TransferMutexFree());
-				Assert.Equal(temp, TempFiles());
+				Assert.Equal(temp, TestApp.TempFiles());
 				string sent = Path.Combine(TestApp.Calculator, "Archive", "ANCIENTR.8xv");
 				Assert.Equal("Ancient Rome", ChildWindow.ReadTopic(sent).m_titleName);
 
@@ -75,7 +70,7 @@ namespace Tests
 				}
 				Assert.False(app._busy);
 				Assert.True(TransferMutexFree());
-				Assert.Equal(temp, TempFiles());
+				Assert.Equal(temp, TestApp.TempFiles());
 			}
 		}
 

@@ -44,6 +44,14 @@ namespace Tests
 			return folder;
 		}
 
+		/// <summary>
+		/// What the temp folder holds, to tell the scratch files a job leaves behind.
+		/// </summary>
+		public static string[] TempFiles()
+		{
+			return Directory.GetFileSystemEntries(Path.GetTempPath());
+		}
+
 		public static string TopicFile(string name)
 		{
 			string path = Path.Combine(Data, name + ".tsd");
