@@ -898,9 +898,11 @@ namespace TImeSpan
 					{						
 						long tempFloatYear = 0;
 						
+						// Leading zeros are gone, so the first four digits are already above 999;
+						// no more are read, and a long run of digits can't overflow.
 						if (index > 0)
 						{
-							tempFloatYear = Convert.ToInt64(_year.Text.Substring(0, index));
+							tempFloatYear = Convert.ToInt64(_year.Text.Substring(0, Math.Min(index, 4)));
 						}
 						// A whole part above 999 million must be written in billions.
 						if (tempFloatYear > 999)
@@ -964,9 +966,11 @@ namespace TImeSpan
 					{	
 						long tempFloatYear = 0;
 						
+						// Leading zeros are gone, so the first four digits are already above 999;
+						// no more are read, and a long run of digits can't overflow.
 						if (index > 0)
 						{
-							tempFloatYear = Convert.ToInt64(_year.Text.Substring(0, index));
+							tempFloatYear = Convert.ToInt64(_year.Text.Substring(0, Math.Min(index, 4)));
 						}
 
 						if (tempFloatYear > 999)

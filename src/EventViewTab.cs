@@ -37,6 +37,9 @@ namespace TImeSpan {
 		private MenuItem _seperatorEventMenu2;
 		private MenuItem _spellCheckEventMenu;
 		static private bool reachedLimit=false;
+		// made once, as every rebuild of the tree uses the same two fonts
+		private Font _treeFont=new Font("TI Uni", 9);
+		private Font _newEventFont=new Font("TI Uni", 10);
 
 		public EventViewTab() {
 			// Required for Windows Form Designer support
@@ -344,12 +347,9 @@ namespace TImeSpan {
 			ignoreSelection=true;
 			_eventTree.Nodes.Clear();     // Clears the tree 
 			CCategory tempCategory;
-			Font treeFont=new Font("TI Uni", 9);
-			_eventTree.Font=treeFont;
+			_eventTree.Font=_treeFont;
 
 			if(_parentForm._showAllCategories) {
-				Font newEventFont=new Font("TI Uni", 10);
-
 				// If the current event index is past the end of the current category, the
 				// selection falls back to the first event before the fields are loaded. With 3
 				// events and _curEventIDX at 3, the count 3 is less than 4, so the index becomes 0.
@@ -365,7 +365,7 @@ namespace TImeSpan {
 					_eventTree.Nodes.Add(newNode);
 
 					// format the list view
-					_newEventList.Items[_newEventList.Items.Count-1].Font=newEventFont;
+					_newEventList.Items[_newEventList.Items.Count-1].Font=_newEventFont;
 					_newEventList.Items[_newEventList.Items.Count-1].ForeColor=Color.DarkBlue;
 					_newEventList.Items[_newEventList.Items.Count-1].BackColor=Color.WhiteSmoke;
 

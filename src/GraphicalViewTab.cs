@@ -1169,6 +1169,7 @@ namespace TImeSpan {
                                         this._printCatIDX = curCat;
                                         this._printEvent = ev;
                                         drawMore = false;
+                                        eventFont.Dispose();
                                         continue;
                                 }
 
@@ -1294,6 +1295,7 @@ namespace TImeSpan {
                                     }
                                 }
                             }
+                            eventFont.Dispose();
                         } // for
                     } // if
                     else {
@@ -1356,6 +1358,7 @@ namespace TImeSpan {
                                 }
 
                                 var eventString = ev.m_eventName;
+                                tempFont.Dispose();
                                 tempFont = new Font("TI Uni", 10f);
                                 var size = graphics.MeasureString(eventString, tempFont);
 
