@@ -568,6 +568,7 @@ namespace TImeSpan {
                             nameRect.Left,
                             nameRect.Top);
                     }
+                    categoryFont.Dispose();
 
                     // The value stored here is not read again before the next assignment in this
                     // method.
@@ -945,6 +946,7 @@ namespace TImeSpan {
                                         tempRC);
                                 }
                             }
+                            tempFont.Dispose();
 
                             // Skip printing this part for the last iteration of i,
                             // because you don't want
@@ -1456,6 +1458,7 @@ namespace TImeSpan {
                                 }
                             }
                         } // for
+                        tempFont.Dispose();
                     } // else
 
                     // Gap before the next category. UpdateLowestScroll repeats this spacing when
@@ -1528,6 +1531,14 @@ namespace TImeSpan {
 
             // Stored for UpdateLowestScroll, which has no Graphics to measure with.
             this._fontPixelHeight = fontHeightEvent;
+            nameDescFont.Dispose();
+            topicTitleContent.Dispose();
+            grayPen.Dispose();
+            brshWhite.Dispose();
+            blackbrush.Dispose();
+            brshDarkBlue.Dispose();
+            brshBlue.Dispose();
+            brshDarkRed.Dispose();
 
             if (!drawMore) {
                 /* there was at least 1 more to do */
