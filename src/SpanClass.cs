@@ -42,8 +42,6 @@ namespace TIMESERVLib
 		public int ConvertXMLToAppVar(string xmlPath, string appVarPath, string title)
 		{
 			byte[] content = Encode(FileSpan.ReadTimeLineXML(xmlPath));
-			if (content.Length + 19 > ushort.MaxValue)
-				return TOO_BIG;
 			string name = Path.GetFileNameWithoutExtension(appVarPath.Replace('\\', Path.DirectorySeparatorChar)).ToUpper();
 
 			MemoryStream entry = new MemoryStream();
@@ -58,6 +56,8 @@ namespace TIMESERVLib
 			w.Write((ushort)content.Length);
 			w.Write(content);
 			byte[] data = entry.ToArray();
+			if (data.Length > ushort.MaxValue)
+				return TOO_BIG;
 
 			try
 			{
