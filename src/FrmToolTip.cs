@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TImeSpan
 {
 	/// <summary>
-	/// The graphical view's pop-up tip over an event: a small borderless window showing Messagee,
+	/// The graphical view's pop-up tip over an event: a small borderless window showing Message,
 	/// line by line. GraphicalViewTab sizes and places it.
 	/// </summary>
 	public class FrmToolTip : System.Windows.Forms.Form
@@ -18,7 +18,7 @@ namespace TImeSpan
 			InitializeComponent();
 		}
 
-		public string Messagee
+		public string Message
 		{
 			get { return _message; }
 			set { _message = value; Invalidate(); }

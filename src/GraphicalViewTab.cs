@@ -1994,7 +1994,7 @@ namespace TImeSpan {
                     this.tooltip = new FrmToolTip();
 
                     var pnt = this.PointToScreen(new Point(x, y));
-                    this.tooltip.Messagee = longTip;
+                    this.tooltip.Message = longTip;
                     this.tooltip.Left = pnt.X;
                     this.tooltip.Top = pnt.Y;
                     // The height is 12 px per counted line, and the width is fixed at 188.
