@@ -1379,7 +1379,7 @@ namespace TImeSpan
 				chkWrapper.SetHelpFile(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonProgramFiles) + "\\Spellex\\Help\\SpellCheckHelp.hlp");
 			}
 
-			// A deep copy is taken so that cancelling in the spell dialog (return code -17) throws
+			// A deep copy is taken so that cancelling in the spell dialog (SSCE_CANCEL_ERR) throws
 			// away every correction made so far in this run, not just the current one.
 			Topic oldTopic = _topic.Copy();
 
@@ -1428,13 +1428,13 @@ namespace TImeSpan
 						                                  ref replaceBuffer);
 					// Any of these status bits means CheckString found something for the user to
 					// review, so the interactive dialog is opened on the whole text.
-					if ((lStatus & 0x01) == 0x01 ||
-						(lStatus & 0x02) == 0x02 ||
-						(lStatus & 0x04) == 0x04 ||
-						(lStatus & 0x80) == 0x80 ||
-						(lStatus & 0x20) == 0x20 ||
-						(lStatus & 0x10) == 0x10 ||
-						(lStatus & 0x08) == 0x08)
+					if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+						(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+						(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+						(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 					{
 						lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 							ref chars, chars.Length, chars.Length + 500,
@@ -1448,7 +1448,7 @@ namespace TImeSpan
 								modifiedData = true;
 							}
 						}
-						else if (lRetVal == -17)
+						else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 						{
 							cancelChecking = true;
 						}
@@ -1460,13 +1460,13 @@ namespace TImeSpan
 					index = 0;
 					lStatus = chkWrapper.CheckString(chars, ref index, ref spellBuffer,
 						                                    ref replaceBuffer);
-					if ((lStatus & 0x01) == 0x01 ||
-						(lStatus & 0x02) == 0x02 ||
-						(lStatus & 0x04) == 0x04 ||
-						(lStatus & 0x80) == 0x80 ||
-						(lStatus & 0x20) == 0x20 ||
-						(lStatus & 0x10) == 0x10 ||
-						(lStatus & 0x08) == 0x08)
+					if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+						(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+						(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+						(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+						(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 					{
 						lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 							ref chars, chars.Length, chars.Length + 500,
@@ -1480,7 +1480,7 @@ namespace TImeSpan
 								e.m_eventName = chars;
 							}
 						}
-						else if (lRetVal == -17)
+						else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 						{
 							cancelChecking = true;
 						}
@@ -1545,13 +1545,13 @@ namespace TImeSpan
 				string replaceBuffer = null;
 				int lStatus = chkWrapper.CheckString(chars, ref index, ref spellBuffer,
 					ref replaceBuffer);
-				if ((lStatus & 0x01) == 0x01 ||
-					(lStatus & 0x02) == 0x02 ||
-					(lStatus & 0x04) == 0x04 ||
-					(lStatus & 0x80) == 0x80 ||
-					(lStatus & 0x20) == 0x20 ||
-					(lStatus & 0x10) == 0x10 ||
-					(lStatus & 0x08) == 0x08)
+				if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 				{
 					lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 						ref chars, chars.Length, chars.Length + 500,
@@ -1564,7 +1564,7 @@ namespace TImeSpan
 							modifiedData = true;
 						}
 					}
-					else if (lRetVal == -17)
+					else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 					{
 						cancelChecking = true;
 					}
@@ -1576,13 +1576,13 @@ namespace TImeSpan
 				index = 0;
 				lStatus = chkWrapper.CheckString(chars, ref index, ref spellBuffer,
 					ref replaceBuffer);
-				if ((lStatus & 0x01) == 0x01 ||
-					(lStatus & 0x02) == 0x02 ||
-					(lStatus & 0x04) == 0x04 ||
-					(lStatus & 0x80) == 0x80 ||
-					(lStatus & 0x20) == 0x20 ||
-					(lStatus & 0x10) == 0x10 ||
-					(lStatus & 0x08) == 0x08)
+				if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 				{
 					lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 						ref chars, chars.Length, chars.Length + 500,
@@ -1595,7 +1595,7 @@ namespace TImeSpan
 							e.m_eventName = chars;
 						}
 					}
-					else if (lRetVal == -17)
+					else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 					{
 						cancelChecking = true;
 					}
@@ -1652,13 +1652,13 @@ namespace TImeSpan
 			string replaceBuffer = null;
 			int lStatus = chkWrapper.CheckString(chars, ref index, ref spellBuffer,
 				ref replaceBuffer);
-			if ((lStatus & 0x01) == 0x01 ||
-				(lStatus & 0x02) == 0x02 ||
-				(lStatus & 0x04) == 0x04 ||
-				(lStatus & 0x80) == 0x80 ||
-				(lStatus & 0x20) == 0x20 ||
-				(lStatus & 0x10) == 0x10 ||
-				(lStatus & 0x08) == 0x08)
+			if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+				(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+				(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+				(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+				(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+				(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+				(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 			{
 				lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 					ref chars, chars.Length, chars.Length + 500,
@@ -1672,7 +1672,7 @@ namespace TImeSpan
 					}
 
 				}
-				else if (lRetVal == -17)
+				else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 				{
 					cancelChecking = true;
 				}
@@ -1683,13 +1683,13 @@ namespace TImeSpan
 				index = 0;
 				lStatus = chkWrapper.CheckString(chars, ref index, ref spellBuffer,
 					ref replaceBuffer);
-				if ((lStatus & 0x01) == 0x01 ||
-					(lStatus & 0x02) == 0x02 ||
-					(lStatus & 0x04) == 0x04 ||
-					(lStatus & 0x80) == 0x80 ||
-					(lStatus & 0x20) == 0x20 ||
-					(lStatus & 0x10) == 0x10 ||
-					(lStatus & 0x08) == 0x08)
+				if ((lStatus & Resource.SSCE_MISSPELLED_WORD_RSLT) == Resource.SSCE_MISSPELLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_AUTO_CHANGE_WORD_RSLT) == Resource.SSCE_AUTO_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT) == Resource.SSCE_CONDITIONALLY_CHANGE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_DOUBLED_WORD_RSLT) == Resource.SSCE_DOUBLED_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_DIGITS_WORD_RSLT) == Resource.SSCE_MIXED_DIGITS_WORD_RSLT ||
+					(lStatus & Resource.SSCE_MIXED_CASE_WORD_RSLT) == Resource.SSCE_MIXED_CASE_WORD_RSLT ||
+					(lStatus & Resource.SSCE_UNCAPPED_WORD_RSLT) == Resource.SSCE_UNCAPPED_WORD_RSLT)
 				{
 					lRetVal = chkWrapper.CheckBlockDlg(this.Handle.ToInt32(),
 						ref chars, chars.Length, chars.Length + 500,
@@ -1702,7 +1702,7 @@ namespace TImeSpan
 							e.m_eventName = chars;
 						}
 					}
-					else if (lRetVal == -17)
+					else if (lRetVal == Resource.SSCE_CANCEL_ERR)
 					{
 						cancelChecking = true;
 					}
