@@ -381,8 +381,6 @@ namespace TImeSpan {
             Console.WriteLine("OnPaint :" + this.vScrollBar1.Value.ToString());
             var scrollYPos = this.vScrollBar1.Value;
             var scrollXPos = this.hScrollBar1.Value;
-            var bottom = this.ClientRectangle.Bottom;
-            var top = this.ClientRectangle.Top;
             var scrollRect = new Rectangle(
                 scrollXPos,
                 scrollYPos,
@@ -401,13 +399,8 @@ namespace TImeSpan {
             var brshBlue = new SolidBrush(Color.Blue);
             var brshDarkRed = new SolidBrush(Color.DarkRed);
             var curEventRect = new Rectangle(0, 0, 0, 0);
-            var sz = new Size();
-            sz = this.ClientRectangle.Size;
+            var sz = this.ClientRectangle.Size;
             graphics.FillRectangle(brshWhite, 1, 1, sz.Width, sz.Height);
-            var pt = new Point(
-                this.hScrollBar1.Value,
-                this.vScrollBar1.Value);
-            var rc = new Rectangle(pt.X, pt.Y, 500, 500);
 
             // OK, we're about to start the actually drawing the text
             // (rather than calculating what the text's metrics would be).
@@ -422,9 +415,6 @@ namespace TImeSpan {
             // Most vertical spacing is a fraction of this unit. With a 16 px "Event" height it is
             // (int)(4.7 * 16) = 75.
             var akEventOffset = (int)(4.7 * nameSize.Height);
-            var maxWidth = new Size();
-            maxWidth.Width = 0;
-            maxWidth.Height = 0;
             var widthCounter = 0;
             var leftOffset = akEventOffset;
             var topOffset = akEventOffset;
@@ -458,7 +448,7 @@ namespace TImeSpan {
             for (
                 var curCat = this._printCatIDX;
                 curCat < this._parentForm._topic.m_categoryList.Count
-                && drawMore != false;
+                && drawMore;
                 curCat++)
             {
                 if (this._parentForm._showAllCategories
@@ -477,11 +467,11 @@ namespace TImeSpan {
                     var draw0thDate = true;
                     var categoryFont = new Font("TI Uni", 18f);
                     nameSize = graphics.MeasureString(category.m_categoryName, categoryFont);
-                    var catWidth = (uint)0;
-                    var catBegin = (uint)0;
-                    var timelineWidth = (uint)0;
-                    var endDate = new CTIEvent().m_eventDate;
-                    var tempEndDate = new CTIEvent().m_eventDate;
+                    uint catWidth = 0;
+                    uint catBegin = 0;
+                    uint timelineWidth = 0;
+                    CTimeLineDate endDate;
+                    CTimeLineDate tempEndDate;
                     byte unitsType = 0;
                     byte increment = 0;
                     int exponent = 0;
@@ -511,21 +501,6 @@ namespace TImeSpan {
                     }
                     entireWidth += (uint)leftOffset;
 
-                    // The timeline date starts at least
-                    // one increment / one level before the minimum date.
-                    // This code ensures that it starts an extra date
-                    // after the minimum date
-                    int extraOffset;
-                    // If the scale is narrower than the client area, the scale starts at
-                    // leftOffset. Otherwise the offset is half the overflow plus leftOffset. For
-                    // example, (1000 - 100) - 600 = 300, so the offset is 150 + 75.
-                    if (sz.Width > (int)(timelineWidth - catWidth)) {
-                        extraOffset = leftOffset;
-                    }
-                    else {
-                        extraOffset =
-                            (int)(((long)(timelineWidth - catWidth) - sz.Width) / 2 + leftOffset);
-                    }
                     var nameRect = new Rectangle(left, topOffset, sz.Width, sz.Height);
                     var catRect = new Rectangle(left - 2, topOffset - 2, (int)nameSize.Width + 4, (int)(nameSize.Height + 4));
                     this._catRects.Add(catRect);
@@ -569,14 +544,6 @@ namespace TImeSpan {
                             nameRect.Top);
                     }
                     categoryFont.Dispose();
-
-                    // The value stored here is not read again before the next assignment in this
-                    // method.
-                    rc = new Rectangle(
-                        extraOffset,
-                        topOffset + 20,
-                        nameRect.Left + sz.Width,
-                        nameRect.Top + sz.Height);
 
                     var nextOffset =
                         0;
@@ -849,7 +816,7 @@ namespace TImeSpan {
                                     (tempDate) / 60));
                                 this._parentForm._topic.DateFromMinutesAD(
                                     tempDate,
-                                    hours *= 60);
+                                    hours * 60);
                                 var tempCDate = new CTIEvent();
                                 tempCDate.m_eventDate = tempDate.Copy();
 
@@ -979,8 +946,6 @@ namespace TImeSpan {
                                 // ticks we get per catWidthernal tick
                                 var intDivide =
                                     (double)catWidth / numTicks;
-                                var begin =
-                                    tempRC.Left;
                                 for (ushort j = 0;
                                     j < numTicks;
                                     j++)
@@ -1367,7 +1332,6 @@ namespace TImeSpan {
                                 point.X = leftOffset;
                                 point.X += (akEventOffset / 5);
 
-                                var eventRect = new Rectangle(point.X, point.Y, (int)size.Width, (int)size.Height);
                                 // Same hit-box rule as above: 22 px to the left for the icon and 2
                                 // px of padding.
                                 var eventRect2 = new Rectangle(point.X - 22, point.Y - 2, (int)(size.Width + 4), (int)(size.Height + 4));
@@ -1427,8 +1391,6 @@ namespace TImeSpan {
 
                                     // now draw pic for event
                                     
-                                    // will hold bmp x,y location
-                                    var bmPos = new Point(point.X - 15, point.Y);
                                     if (this._picture != null) {
                                         var bm1 = new Point(point.X - 15, point.Y + 2);
                                         var bm2 = new Point(
@@ -1592,12 +1554,8 @@ namespace TImeSpan {
         public void UpdateLowestScroll() {
             this.hScrollBar1.Value = 0;
             var akEventOffset = 80;
-            var catNameFont =
-                new Font("TI Uni", 10f);
             var akFontEvent = this._fontPixelHeight;
             var topOffset = akEventOffset;
-            var farestCatShownCnt = 0;
-            var farestPos = 0;
             for (var curCat = 0;
                 curCat < this._parentForm._topic.m_categoryList.Count;
                 curCat++)
@@ -1608,19 +1566,15 @@ namespace TImeSpan {
                     // Now do the categories
                     topOffset += (akEventOffset / 2);
                     topOffset += (akEventOffset / 3);
-                    farestCatShownCnt++;
                     var category =
                         (CCategory)this._parentForm._topic.m_categoryList[curCat];
-                    farestPos +=
-                        category.m_eventList.Count;
                     topOffset += (int)(akFontEvent * 1.3) * category.m_eventList.Count;
                     topOffset += (int)(akEventOffset / 1.7);
                 }
             }
             var farestVisibleOffset = topOffset -
                 this.ClientRectangle.Height;
-            var tempValue = this.vScrollBar1.Value;
-            if (tempValue > farestVisibleOffset) {
+            if (this.vScrollBar1.Value > farestVisibleOffset) {
                 if (farestVisibleOffset < 0) {
                     farestVisibleOffset = 0;
                 }
@@ -1634,8 +1588,6 @@ namespace TImeSpan {
         public void AdjustScrollBars() {
             var vPos = this.vScrollBar1.Value;
             var hPos = this.hScrollBar1.Value;
-            var bottom = this.ClientRectangle.Bottom;
-            var top = this.ClientRectangle.Top;
             var scrollRect = new Rectangle(
                 hPos,
                 vPos,
@@ -2005,8 +1957,6 @@ namespace TImeSpan {
                     // quickly across events then does not pop tooltips.
                     Thread.Sleep(300); // small delay
                     var pnt1 = this.PointToClient(Control.MousePosition);
-                    var vScrollPos = this.vScrollBar1.Value;
-                    var hScrollPos = this.hScrollBar1.Value;
 
                     // give some padding to sizes - since drawing font is
                     // different than xy is in tooltip, x tolerance greater

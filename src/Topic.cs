@@ -67,7 +67,6 @@ namespace TImeSpan
 				}
 				string tempDateString = "";
 				int count = 0;
-				int count2 = 0;
 				bool bLeftOfZeros = false;
 				// Walks the digits from right to left and drops trailing zeros, up to numOfZeros
 				// of them. Once a nonzero digit is met, every digit to its left is kept. For
@@ -86,7 +85,6 @@ namespace TImeSpan
 						count++;
 					}
 					index--;
-					count2++;
 				}
 				// Puts back the decimal point that the dropped zeros had shifted. With "25" and
 				// count 5, the insert index is 2-1-5+5 = 1, which gives "2.5". When count equals
