@@ -1335,11 +1335,11 @@ namespace TImeSpan
 
 				if (_tiEvent.m_eventDate.hour == 1)
 				{
-					_tiEvent.m_eventDate.minute = (byte)0;
+					_tiEvent.m_eventDate.minute = 0;
 				}
 				if (_minute.Text.Length == 0 || _minute.Text.Equals(""))
 				{
-					_tiEvent.m_eventDate.minute = (byte)0;
+					_tiEvent.m_eventDate.minute = 0;
 					_tiEvent.m_eventDate.showMinute = false;
 				}
 				else

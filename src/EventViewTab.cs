@@ -530,7 +530,7 @@ namespace TImeSpan {
 			}
 			Console.WriteLine("CreateNewEvent: Done name generation");
 			newEvent.m_eventDescription="";
-			byte defaultVal = (byte)1;
+			byte defaultVal = 1;
 			newEvent.m_eventDate.month=newEvent.m_eventDate.day=defaultVal;
 		  newEvent.m_eventDate.hour =defaultVal;
 			newEvent.m_eventDate.minute=0;

@@ -1707,13 +1707,13 @@ namespace TImeSpan
 					{
 						memNeeded = 4096;
 					}
-					IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
+					IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), Win32.PAGE_READWRITE, 0, memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
 					if (hMapFile == Win32.INVALID_HANDLE_VALUE)
 					{
 						throw new Exception("Failed to create file mapping");
 					}
 
-					IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, (uint)983071/*FILE_MAP_ALL_ACCESS*/ , 0, 0, 0);
+					IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, Win32.FILE_MAP_ALL_ACCESS, 0, 0, 0);
 					if (pMapFile.ToInt64() == 0 || pMapFile.ToInt64() == -1)
 					{
 						throw new Exception("Failed to map view of file");
@@ -1852,7 +1852,7 @@ namespace TImeSpan
 				// A non-zero result tells the sending process the message was handled. Returning
 				// early keeps the message away from the default window procedure.
 				m.Result = new IntPtr(1);
-				ReadFileMapping((int)(IntPtr)m.LParam);
+				ReadFileMapping((int)m.LParam);
 				base.Activate();
 				return;
 			}
@@ -1865,13 +1865,13 @@ namespace TImeSpan
 			{
 				// Because the name is the same, this opens the mapping the sending process already
 				// created rather than a fresh one. memNeeded comes from the message's lParam.
-				IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), (uint)Win32.PAGE_READWRITE, 0, (uint)memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
+				IntPtr hMapFile = Win32.CreateFileMapping(Win32.INVALID_HANDLE_VALUE, new IntPtr(0), Win32.PAGE_READWRITE, 0, (uint)memNeeded, "TImeSpanMapFile{5A8FCC58-5184-57E4-3817-7DB6488C888A}");
 				if (hMapFile == Win32.INVALID_HANDLE_VALUE)
 				{
 					throw new Exception("Failed to create file mapping");
 				}
 
-				IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, (uint)983071/*FILE_MAP_ALL_ACCESS*/ , 0, 0, 0);
+				IntPtr pMapFile = Win32.MapViewOfFile(hMapFile, Win32.FILE_MAP_ALL_ACCESS, 0, 0, 0);
 				if (pMapFile.ToInt64() == 0 || pMapFile.ToInt64() == -1)
 				{
 					throw new Exception("Failed to map view of file");

@@ -705,10 +705,10 @@ namespace TImeSpan {
                                 // 1, exponent 0, i = 2 adds 2 * 31 * 24 * 60 = 89,280 minutes to
                                 // the start date's minute count.
                                 var minutes =
-                                    (double)((i * (increment *
+                                    (i * (increment *
                                     Math.Pow(10, exponent)))
                                     * 31 * 24
-                                    * 60 + this._parentForm._topic.MinutesFromDate(tempDate));
+                                    * 60 + this._parentForm._topic.MinutesFromDate(tempDate);
                                 this._parentForm._topic.DateFromMinutesAD(
                                     tempDate, (long)minutes);
                                 var tempCDate = new CTIEvent();
@@ -757,10 +757,10 @@ namespace TImeSpan {
                                 // Days are stepped in minutes. For example, i = 3 with a step of 1
                                 // adds 3 * 1440 = 4,320 minutes.
                                 var minutes =
-                                    (double)((i *
+                                    (i *
                                     (increment *
                                     Math.Pow(10, exponent)))
-                                    * 24 * 60 + this._parentForm._topic.MinutesFromDate(tempDate));
+                                    * 24 * 60 + this._parentForm._topic.MinutesFromDate(tempDate);
                                 this._parentForm._topic.DateFromMinutesAD(
                                     tempDate,
                                     (long)minutes);

@@ -501,7 +501,7 @@ int deltaY = (int)size.Height;
 
 int YSpacing = (int)(4.7 * size.Height);
 
-int XOffset = (int)(YSpacing/2); 
+int XOffset = YSpacing/2; 
 
 
 
@@ -1236,7 +1236,7 @@ private void _tableList_DoubleClick(object sender, System.EventArgs e)
 
 {
 
-_parentForm._viewControl.SelectedIndex = (int)ChildWindow.EVENT_VIEW_IDX; //show event view
+_parentForm._viewControl.SelectedIndex = ChildWindow.EVENT_VIEW_IDX; //show event view
 
 }
 

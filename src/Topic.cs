@@ -200,7 +200,7 @@ namespace TImeSpan
 
 			if (m_showHour == true && tiEvent.m_eventDate.showHour == true && m_24HourMode == true)
 			{
-				dateString = string.Format("{0} {1}", dateString, (uint)tiEvent.m_eventDate.hour);
+				dateString = string.Format("{0} {1}", dateString, tiEvent.m_eventDate.hour);
 			}
 			else if (m_showHour == true && tiEvent.m_eventDate.showHour == true && m_24HourMode == false)
 			{
@@ -477,8 +477,8 @@ namespace TImeSpan
 			newFirstDate = new CTimeLineDate();
 			newLastDate = new CTimeLineDate();
 
-			incrementType = (byte)(0);
-			amount = (byte)(0);
+			incrementType = 0;
+			amount = 0;
 			numOfZeros = 0;
 			dateSize = timeLineSize = numOfDates = 0;
 
