@@ -943,7 +943,7 @@ namespace TImeSpan {
                                     numTicks = 5;
                                 }
                                 // Divide our catWidth by amount of
-                                // ticks we get per catWidthernal tick
+                                // ticks we get per interval
                                 var intDivide =
                                     (double)catWidth / numTicks;
                                 for (ushort j = 0;
