@@ -561,8 +561,7 @@ namespace TImeSpan
 		public void CopyEvent()
 		{
 			FrmMain main=(FrmMain) this.MdiParent;
-			// The clipboard holds a reference to the live event rather than a snapshot, so edits
-			// made after copying are carried into the paste.
+			// CopiedEvent keeps a copy, so edits made after copying are not carried into the paste.
 			main.CopiedEvent=CurEvent;
 		}
 
@@ -609,9 +608,8 @@ namespace TImeSpan
 			tmp=main.CopiedCategory;
 
 			if (tmp==null) return false;
-			// The copied category object is added by reference. Later edits to either topic's copy
-			// can show up in both, and pasting the same one twice puts one object in the list
-			// twice.
+			// CopiedCategory hands out a new copy each time, so each paste adds a timeline of its
+			// own.
 			_topic.m_categoryList.Add(tmp);
 			UpdateActiveView();
 			_isModified=true;
@@ -1712,7 +1710,7 @@ namespace TImeSpan
 			if (cancelChecking)
 			{
 				// The copied event replaces the live one in the list, so references taken before
-				// checking, such as a clipboard copy, no longer refer to the event being shown.
+				// checking no longer refer to the event being shown.
 				this.CurEvent = oldEvent;
 			}
 			if (cancelChecking == false)
