@@ -839,7 +839,7 @@ namespace TImeSpan
 			}
 			else if (tempFile.IndexOf(".8xv") >= 0) 
 			{
-				UInt32 nFilesize = (UInt32) _topic.GetSize();
+				UInt32 nFilesize = _topic.GetSize();
 				// The size is checked before any conversion, so an oversized topic leaves the
 				// existing .8xv file unchanged.
 				if (nFilesize > Resource.MAX_FILESIZE_83PLUS)
@@ -1001,7 +1001,7 @@ namespace TImeSpan
 		public void SendToDevice()
 		{
 			Cursor.Current=Cursors.WaitCursor;
-			UInt32 nFilesize = (UInt32) _topic.GetSize();
+			UInt32 nFilesize = _topic.GetSize();
 			
 			if (nFilesize > Resource.MAX_FILESIZE_83PLUS)
 			{
@@ -1243,7 +1243,7 @@ namespace TImeSpan
 					if (((FrmMain) this.MdiParent).boolIfNavTransfer)
 					{
 				
-						UInt32 nFilesize = (UInt32) _topic.GetSize();
+						UInt32 nFilesize = _topic.GetSize();
 
 						if (nFilesize > Resource.MAX_FILESIZE_83PLUS)
 						{
@@ -1342,7 +1342,7 @@ namespace TImeSpan
 		public void ShowFileSizeDlg()
 		{
 			FileSizeDlg dlg = new FileSizeDlg();
-			dlg._FileSize = (UInt32) _topic.GetSize();
+			dlg._FileSize = _topic.GetSize();
 			if (dlg._FileSize > Resource.MAX_FILESIZE_83PLUS)
 				dlg._bTooBig = true;
 			dlg.ShowDialog();

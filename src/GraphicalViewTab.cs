@@ -987,7 +987,7 @@ namespace TImeSpan {
                                                     (int)(tempRC.Left +
                                                     (j * intDivide) +
                                                     (numTicks * intDivide)),
-                                                    topOffset + (int)(akEventOffset / 2) +
+                                                    topOffset + (akEventOffset / 2) +
                                                     (int)(fontHeightEvent * 1.3 *
                                                     (category.m_eventList.Count
                                                     - curPos)),
@@ -1077,7 +1077,7 @@ namespace TImeSpan {
                             nextOffset += (int)catWidth;
                         } // for
 
-                        topOffset += (int)(akEventOffset / 3);
+                        topOffset += (akEventOffset / 3);
 
                         topOffset += (akEventOffset / 7);
                         // Events stack from here, one per 1.3 font heights. Their y comes from
@@ -1122,7 +1122,7 @@ namespace TImeSpan {
                                 new Rectangle(leftOffset + horizontalIndent + (akEventOffset / 7), topOffset, (int)size.Width, (int)size.Height);
 
                             // If we're printing event's...  only print the event we need to print
-                            if (this._printEvent == null || (object)this._printEvent == (object)ev) {
+                            if (this._printEvent == null || this._printEvent == ev) {
                                 this._printEvent = null;
 
                                 // Change our variables for drawing the event
@@ -1309,7 +1309,7 @@ namespace TImeSpan {
 
                             // If we're printing event's...
                             // only print the event we need to print
-                            if (this._printEvent == null || (object)this._printEvent == (object)ev) {
+                            if (this._printEvent == null || this._printEvent == ev) {
                                 this._printEvent = null;
                                 eventCount++;
                                 // calculate y position
@@ -2096,7 +2096,7 @@ namespace TImeSpan {
             if (this._bFoundClick) {
                 // A double-click on an event opens the event view.
                 this._parentForm._viewControl.SelectedIndex =
-                    (int)ChildWindow.EVENT_VIEW_IDX;
+                    ChildWindow.EVENT_VIEW_IDX;
             }
         }
 

@@ -739,11 +739,11 @@ namespace TImeSpan
 				}
 				else
 				{
-					subYears = (long)(newFirstDate.floatYear / amount);
-					subYears *= (int)amount;
+					subYears = newFirstDate.floatYear / amount;
+					subYears *= amount;
 
 					if (subYears > newFirstDate.floatYear && totalMinutesFirst < 0)
-						subYears -= (int)(amount);
+						subYears -= amount;
 				}
 					
 				newFirstDate.floatYear = subYears;
@@ -761,11 +761,11 @@ namespace TImeSpan
 				}
 				else
 				{
-					subYears = (long)(newLastDate.floatYear / amount);
-					subYears *= (int)amount;
+					subYears = newLastDate.floatYear / amount;
+					subYears *= amount;
 
 					if (subYears < newLastDate.floatYear)
-						subYears += (int)(amount);
+						subYears += amount;
 				}
 				
 				// If the last date is already exactly on a step, one more step is added so the
@@ -978,7 +978,7 @@ namespace TImeSpan
 				else
 				{
 					hours = (int)(hours / amount);
-					hours *= (int)amount;
+					hours *= amount;
 				}
 				DateFromMinutesAD( newFirstDate, hours * 60);
 
@@ -994,15 +994,15 @@ namespace TImeSpan
 				else
 				{
 					hours2 = (int)(hours2 / amount);
-					hours2 *= (int)amount;
+					hours2 *= amount;
 
 					if (hours2 < totalMinutesLast/60)
-						hours2 += (int)amount;
+						hours2 += amount;
 				}
 				
 				if (totalMinutesLast/60 == hours2)
 				{
-					hours2 += (int)amount;
+					hours2 += amount;
 				}
 				DateFromMinutesAD( newLastDate, hours2 * 60);
 
@@ -1065,7 +1065,7 @@ namespace TImeSpan
 				else
 				{
 					days = (int)(days / amount);
-					days *= (int)amount;
+					days *= amount;
 				}
 				DateFromMinutesAD( newFirstDate, days * 24 * 60);
 
@@ -1081,14 +1081,14 @@ namespace TImeSpan
 				else
 				{
 					days2 = (int)(days2 / amount);
-					days2 *= (int)amount;
+					days2 *= amount;
 
 					if (days2 < totalMinutesLast/24/60)
-						days2 += (int)amount;
+						days2 += amount;
 				}
 				if (totalMinutesLast/24/60 == days2)
 				{
-					days2 += (int)amount;
+					days2 += amount;
 				}
 				DateFromMinutesAD( newLastDate, days2 * 24 * 60);
 
@@ -1152,7 +1152,7 @@ namespace TImeSpan
 				else
 				{
 					months = (int)(months / amount);
-					months *= (int)amount;
+					months *= amount;
 				}
 				DateFromMinutesAD( newFirstDate, months * 31 * 24 * 60);
 
@@ -1168,14 +1168,14 @@ namespace TImeSpan
 				else
 				{
 					months2 = (int)(months2 / amount);
-					months2 *= (int)amount;
+					months2 *= amount;
 
 					if (months2 < totalMinutesLast/31/24/60)
-						months2 += (int)amount;
+						months2 += amount;
 				}
 				if (totalMinutesLast/31/24/60 == months2)
 				{
-					months2 += (int)amount;
+					months2 += amount;
 				}
 				DateFromMinutesAD( newLastDate, months2 * 31 * 24 * 60);
 
@@ -1237,7 +1237,7 @@ namespace TImeSpan
 		{
 			long thisMins = mins;
 			date.floatYear = (int)(thisMins / 60 / 24 / 31 / 12);
-			thisMins -= (long)date.floatYear * 12 * 31 * 24 * 60;
+			thisMins -= date.floatYear * 12 * 31 * 24 * 60;
 			date.floatYear = date.floatYear + 1;
 			date.month = (byte)(thisMins / 60 / 24 / 31);
 			thisMins -= date.month * 31 * 24 * 60;
