@@ -1140,12 +1140,6 @@ namespace TImeSpan {
                                         continue;
                                 }
 
-                                var eventRect2 = new Rectangle(
-                                    tempPoint.Left,
-                                    tempPoint.Top,
-                                    tempPoint.Right - tempPoint.Left,
-                                    tempPoint.Bottom - tempPoint.Top);
-
                                 // The hit box reaches 22 px left of the text to take in the icon,
                                 // with 2 px of padding on the other sides.
                                 this._eventRects.Add(
