@@ -913,7 +913,7 @@ namespace TImeSpan
 			intResult = 1;
 			strUpdatedFileName = strFileName;
 			
-			string bogus = filePath.ToLower();
+			string lowerPath = filePath.ToLower();
 			// Paths over 200 characters are refused before any other check, and the dialog stays
 			// open because intResult is set to 0.
 			if (filePath.Length > 200)
@@ -931,7 +931,7 @@ namespace TImeSpan
 				return;
 			}
 
-			if (bogus.IndexOf(".8xv") >= 0) 
+			if (lowerPath.IndexOf(".8xv") >= 0) 
 			{
 				TIVAREXLib.IVarEx varEx;
 				varEx = new TIVAREXLib.TIVarExClass();
@@ -969,7 +969,7 @@ namespace TImeSpan
 			intResult = 1;
 			strUpdatedFileName = strFileName;
 			
-			string bogus = filePath.ToLower();
+			string lowerPath = filePath.ToLower();
 			if (filePath.Length > 200)
 			{
 				intResult = 0;
@@ -977,7 +977,7 @@ namespace TImeSpan
 
 				return;
 			}
-			if (bogus.IndexOf(".8xv") >= 0) 
+			if (lowerPath.IndexOf(".8xv") >= 0) 
 			{
 				TIVAREXLib.IVarEx varEx;
 				varEx = new TIVAREXLib.TIVarExClass();
