@@ -1749,7 +1749,7 @@ namespace TImeSpan
 					// The buffer size travels in lParam, so the receiver can open the same named
 					// mapping with the same size. The sender blocks here until the receiver has
 					// handled the message or the timeout passes.
-					Win32.SendMessageTimeout(Win32.HWND_BROADCAST, TImeSpanLoadFileMessage, 0, memNeeded, 1, 100, ref retVal);
+					Win32.SendMessageTimeout(Win32.HWND_BROADCAST, TImeSpanLoadFileMessage, 0, memNeeded, Win32.SMTO_BLOCK, 100, ref retVal);
 
 					// The mapping lives only while some handle to it is open. The receiver
 					// therefore has to read it while this process is still inside
