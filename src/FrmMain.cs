@@ -262,13 +262,13 @@ namespace TImeSpan
 			{
 				// Any missing key in this chain throws. The catch then leaves the default
 				// configuration in place.
-				RegistryKey temp = Registry.LocalMachine;
-				RegistryKey temp2 = temp.OpenSubKey("Software");
-				RegistryKey temp3 = temp2.OpenSubKey("CalteZa");
-				RegistryKey temp4 = temp3.OpenSubKey("TI Connect");
-				RegistryKey temp5 = temp4.OpenSubKey("Default Directory");
-				RegistryKey temp6 = temp5.OpenSubKey("UserDatapath");
-				Config cfg = new Config(temp6.GetValue("").ToString()+"\\"+Config.IniFileName);
+				RegistryKey localMachine = Registry.LocalMachine;
+				RegistryKey software = localMachine.OpenSubKey("Software");
+				RegistryKey vendor = software.OpenSubKey("CalteZa");
+				RegistryKey connect = vendor.OpenSubKey("TI Connect");
+				RegistryKey defaultDirectory = connect.OpenSubKey("Default Directory");
+				RegistryKey userDataPath = defaultDirectory.OpenSubKey("UserDatapath");
+				Config cfg = new Config(userDataPath.GetValue("").ToString()+"\\"+Config.IniFileName);
 				Config.global = cfg;
 			}
 			catch(Exception e)
